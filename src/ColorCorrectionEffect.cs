@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[AddComponentMenu("Image Effects/Color Adjustments/Color Correction (Ramp)")]
+public class ColorCorrectionEffect : ImageEffectBase{
+	public Texture textureRamp;
+
+	void OnRenderImage(RenderTexture source, RenderTexture destination){
+		// The ramp is set every frame so inspector changes show at once, in edit mode too.
+		material.SetTexture("_RampTex", textureRamp);
+		Graphics.Blit(source, destination, material);
+	}
+}
