@@ -84,6 +84,11 @@ public class AiBehave : MonoBehaviour
         {
             findPlayerTarget();
         }
+        // A Petrol rival keeps a route that a level-up gave it; otherwise its number picks one.
+        else if (typeOFA == (int)ai_type.Petrol && points.Length == 0)
+        {
+            selectPathForAI(myNo);
+        }
         AiNamerrr();
         MyCrown.transform.GetChild(0).name = ainame;
         LevalWiseSkin();
@@ -1162,7 +1167,7 @@ public class AiBehave : MonoBehaviour
             }
             if (typeOFA == (int)ai_type.Petrol)
             {
-                BallAi.inst.SelectYourPath(Random.Range(1, 4),points);
+                BallAi.inst.SelectYourPath(Random.Range(1, 4), ref points);
             }
            
             if (PlayerPrefs.GetInt("MyRank_ICN") >= 4)
@@ -1172,7 +1177,7 @@ public class AiBehave : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("MyRank_ICN") == 2 && typeOFA == (int)ai_type.Petrol)
             {
-                BallAi.inst.SelectYourPath2(Random.Range(1, 4), points);
+                BallAi.inst.SelectYourPath2(Random.Range(1, 4), ref points);
             }
         }
     }

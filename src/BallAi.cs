@@ -60,7 +60,7 @@ public class BallAi : MonoBehaviour
     /// <summary>
     /// Choice 1 takes path10, 2 takes path4 and 3 takes path3; any other number does nothing.
     /// </summary>
-    public void SelectYourPath(int nuOpa, Transform[] changWay)
+    public void SelectYourPath(int nuOpa, ref Transform[] changWay)
     {
         if (nuOpa == 1)
         {
@@ -93,7 +93,7 @@ public class BallAi : MonoBehaviour
     /// <summary>
     /// Same as SelectYourPath except that choice 3 takes path11 instead of path3.
     /// </summary>
-    public void SelectYourPath2(int nuOpa, Transform[] changWay)
+    public void SelectYourPath2(int nuOpa, ref Transform[] changWay)
     {
         if (nuOpa == 1)
         {

@@ -530,7 +530,7 @@ public class tmpSet : MonoBehaviour
     }
     public void CloseRate()
     {
-        
+        RateUsFull.SetActive(false);
     }
     void WAitSome()
     {
@@ -987,6 +987,11 @@ public class tmpSet : MonoBehaviour
     }
     public void OnClick_StopAds()
     {
+        click_sound();
+        if (Store.Buy("remove_ads"))
+        {
+            PlayerPrefs.SetInt("Remove_ads", 1);
+        }
     }
 
 
