@@ -128,6 +128,7 @@ public static class Town
         // The camera, which follows the ball from side 0.
         GameObject camera = Obj("MainCamera", null, 0, -30);
         Camera cam = camera.AddComponent<Camera>();
+        cam.fieldOfView = 40;
         FollowP follow = camera.AddComponent<FollowP>();
         follow.offset = new Vector3(0, 30, -30);
         follow.RdDir = 90;
@@ -328,7 +329,8 @@ public static class Town
         {
             GameObject rival = Obj("Rival" + i, null, setups[i].at.x, setups[i].at.z);
             rival.tag = "AiB";
-            rival.AddComponent<NavMeshAgent>();
+            NavMeshAgent agent = rival.AddComponent<NavMeshAgent>();
+            agent.speed = 20;
             rival.AddComponent<Rigidbody>();
             rival.AddComponent<Collider>();
             rival.AddComponent<MeshRenderer>();
@@ -378,7 +380,7 @@ public static class Town
             reach.isTrigger = true;
             AiPetrol ap = petrol.AddComponent<AiPetrol>();
             ap.Atlas_Matsl = atlas; ap.Trans_Manual = seeThrough; ap.WareMain = wareMain; ap.WareTrans = wareTrans; ap.WareChild = wareChild; ap.WareChildT = wareChildT;
-            ap.AiMass = 75;
+            ap.AiMass = 80;
             ap.wallParti = wallParti;
             ap.carParti = carParti;
             ap.ShadowA = Obj("Shadow", petrol.transform);
@@ -391,7 +393,7 @@ public static class Town
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
-        go.transform.position = new Vector3(x, 0, z);
+        go.transform.localPosition = new Vector3(x, 0, z);
         go.SetActive(active);
         return go;
     }
@@ -413,7 +415,7 @@ public static class Town
 
     static void Blast(GameObject target)
     {
-        GameObject blast = Obj("Blast", target.transform, target.transform.position.x, target.transform.position.z);
+        GameObject blast = Obj("Blast", target.transform);
         blast.AddComponent<ParticleSystem>();
         blast.AddComponent<Grenade>();
     }
