@@ -88,12 +88,12 @@ public static class Town
                 street.Add(Item("Item", group, x, z, kind.Item1, kind.Item2, kind.Item3));
             }
         // Tires to the east, from mass 80; barrels to the west and cars to the north, from 180.
-        float[] tireMetal = { 1.6f, 1, 1, 1, 1, 1.5f };
-        int[] tireCar = { 0, 22, 23, 24, 0, 0 };
+        float[] tireMetal = { 1.6f, 1, 1, 1, 1, 1.5f, 1.7f, 1.8f, 1.9f };
+        int[] tireCar = { 0, 22, 23, 24, 0, 0, 0, 0, 0 };
         int tires = 0, barrels = 0;
         for (int x = 66; x <= 90; x += 4)
             for (int z = 6; z <= 66; z += 4, tires++)
-                Obj("Rim", Item("Tire", null, x, z, 2, tireMetal[tires % 6], tireCar[tires % 6]).transform);
+                Obj("Rim", Item("Tire", null, x, z, 2, tireMetal[tires % 9], tireCar[tires % 9]).transform);
         for (int x = -90; x <= -66; x += 4)
             for (int z = 6; z <= 66; z += 4, barrels++)
             {
@@ -121,6 +121,7 @@ public static class Town
             GameObject wall = Item("Wall", null, -15 + 15 * i, -12, 200 + i, 0, 0, 2);
             wall.GetComponent<Collider>().isTrigger = false;
         }
+        Item("Air_conditioner", null, 6, 0, 1, 0);
         GameObject ramp = Obj("Ramp", Obj("StuntRamp", null, 0, -6).transform);
         ramp.tag = "Stunt";
         ramp.AddComponent<Collider>().isTrigger = true;
@@ -200,6 +201,15 @@ public static class Town
         set.BallIcoSkin = Picture("UnlockedSkin", set.Alert_SkinUnlock.transform, "");
         set.RateUsFull = Obj("RatePanel", splash);
         Label("RateText", set.RateUsFull.transform, "Rate us!");
+        set.Sld_Star = Ui<Slider>("Stars", set.RateUsFull.transform);
+        // Named by tmpSet and ballControl, but nothing writes them: kept hidden.
+        set.AlertBackGround = Ui<RawImage>("AlertBackground", set.Alert_RankUp.transform, false);
+        set.AlertBox = Ui<RawImage>("AlertBox", set.Alert_RankUp.transform, false);
+        set.SkinUnlock = Ui<RawImage>("SkinUnlock", set.Alert_SkinUnlock.transform, false);
+        set.Challenge_MSG = Label("ChallengeMessage", skinCan, "", false);
+        set.obj1Nm = Label("Object1", play, "", false);
+        set.obj2Nm = Label("Object2", play, "", false);
+        set.obj3Nm = Label("Object3", play, "", false);
 
         set.Loading_Fill = Fill("LoadingBar", loading);
         set.LD_per = Label("LoadingPercent", loading);
@@ -301,6 +311,7 @@ public static class Town
         ball.carParti = carParti;
         ball.Bound_wall = boundWall;
         ball.indicatoR = Picture("Direction", play, "arrow");
+        ball.SizeUpFill = Ui<Image>("SizeUpFill", play, false);
         ball.sizeUp = Label("SizeUp", play, "", false);
         ball.sizeUp.gameObject.AddComponent<Animation>();
         ball.InAir = Label("InAir", play, "In the air!", false);

@@ -258,3 +258,15 @@ public class MenuRuleTests
         Assert.Equal(days, PlayerPrefs.GetInt("countofdays"));
     }
 }
+
+public class EffectRuleTests
+{
+    [Fact]
+    public void The_quality_chooser_stops_after_a_manual_change()
+    {
+        Play.NewGame();
+        QualitySettings.SetQualityLevel(2);
+        Host.Run(6, 0.1f);
+        Assert.Equal(2, QualitySettings.GetQualityLevel());
+    }
+}
