@@ -121,7 +121,7 @@ public static class Town
             GameObject wall = Item("Wall", null, -15 + 15 * i, -12, 200 + i, 0, 0, 2);
             wall.GetComponent<Collider>().isTrigger = false;
         }
-        Item("Air_conditioner", null, 6, 0, 1, 0);
+        Item("Air_conditioner", null, 6, -3, 1, 0);
         GameObject ramp = Obj("Ramp", Obj("StuntRamp", null, 0, -6).transform);
         ramp.tag = "Stunt";
         ramp.AddComponent<Collider>().isTrigger = true;

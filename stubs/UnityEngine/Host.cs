@@ -112,11 +112,11 @@ namespace UnityEngine
                     c.Advance();
             coroutines.RemoveAll(c => c.done);
             ForLive(b => Send(b, "LateUpdate"));
-            foreach (GameObject go in objects.ToArray())
-                if (go.GetComponent<Camera>() is Camera cam && cam.enabled && go.activeInHierarchy)
-                    foreach (Component c in go.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.enabled)
-                            Send(mb, "OnRenderImage", screenSource, screenTarget);
+            ForLive(b =>
+            {
+                if (b.GetComponent<Camera>() is Camera cam && cam.enabled)
+                    Send(b, "OnRenderImage", screenSource, screenTarget);
+            });
             if (pendingScene != null)
             {
                 string name = pendingScene;

@@ -6,7 +6,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Rad2Deg = 180f / MathF.PI;
-        public const float Deg2Rad = MathF.PI / 180f;
+        internal const float Deg2Rad = MathF.PI / 180f;
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 

@@ -39,7 +39,6 @@ namespace UnityEngine
             clone.name = source.name + "(Clone)";
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            clone.SetActive(true);
             Host.AwakeHierarchy(clone);
             return (T)map[original];
         }

@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force,
         Impulse
     }
 
@@ -15,8 +14,8 @@ namespace UnityEngine
         public Vector3 velocity, angularVelocity;
         public float drag, angularDrag, mass = 1;
 
-        public void AddForce(Vector3 force, ForceMode mode) =>
-            velocity += force / mass * (mode == ForceMode.Impulse ? 1 : Time.deltaTime);
+        /// <summary>An impulse, the only mode the scripts use: adds force/mass to the velocity.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force / mass;
 
         internal void Move(float step)
         {

@@ -110,7 +110,6 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
     }
 
     [Serializable]

@@ -58,6 +58,5 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value;
     }
 }
