@@ -156,7 +156,7 @@ public static class Town
         set.All_Ball_Sin_Mat = skins;
         set.ALLIcon = icons;
         set.RankUpI = Textures("", 1, Ranks);
-        set.RankUP_Target_val = new int[Ranks + 2];
+        set.RankUP_Target_val = new int[Ranks];
         for (int i = 0; i < set.RankUP_Target_val.Length; i++)
             set.RankUP_Target_val[i] = 100 + 50 * i;
         set.YourXPIS = new[] { 50, 35, 25, 15, 10 };

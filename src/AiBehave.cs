@@ -28,7 +28,7 @@ public class AiBehave : MonoBehaviour
     public int typeOFA;
     GameObject[] particle;
     public GameObject wallParti,carParti;
-    GameObject car;
+    Queue<GameObject> cars = new Queue<GameObject>();
     int carUID;
 
     public Transform TargetT;
@@ -137,7 +137,7 @@ public class AiBehave : MonoBehaviour
         tmpSet.inst.AInameChoser(myNo,this.gameObject);
         ainame = this.gameObject.name;
         AinAm.text = ainame;
-        AinAm.gameObject.transform.parent.rotation = Quaternion.Euler(AinAm.gameObject.transform.parent.rotation.x, FollowP.instance.AiNMDir, 0);
+        AinAm.gameObject.transform.parent.rotation = Quaternion.Euler(AinAm.gameObject.transform.parent.rotation.eulerAngles.x, FollowP.instance.AiNMDir, 0);
     }
     void LevalWiseSkin()
     {
@@ -722,11 +722,9 @@ public class AiBehave : MonoBehaviour
                             carParti.transform.GetChild(carUID).transform.position =pos;
                             carParti.transform.GetChild(carUID).transform.GetComponent<ParticleSystem>().Play();
                             other.transform.gameObject.SetActive(false);
-                            car = other.transform.gameObject;
+                            cars.Enqueue(other.transform.gameObject);
                             // The car is hidden straight away and CarStart puts it back at its
-                            // stored position three seconds later. Only the last eaten car is held
-                            // in car, so two cars eaten inside three seconds bring back just the
-                            // second one.
+                            // stored position three seconds later, each eaten car in its turn.
                             Invoke("CarStart",3);
                         }
                         else if (pipeMass == 2.6f)
@@ -738,7 +736,7 @@ public class AiBehave : MonoBehaviour
                             other.gameObject.SetActive(false);
                             if(pipeMass == 2.5f)
                             {
-                                car = other.transform.gameObject;
+                                cars.Enqueue(other.transform.gameObject);
                                 Invoke("CarStart",3);
                             }
                         }
@@ -809,6 +807,7 @@ public class AiBehave : MonoBehaviour
     }
     void CarStart()
     {
+        GameObject car = cars.Dequeue();
         if (car.transform.GetComponent<objectScript>().CarNo != 20)
         {
             int carNo = car.transform.GetComponent<objectScript>().CarNo;
@@ -920,7 +919,8 @@ public class AiBehave : MonoBehaviour
         {
             filterC.Clear();
             // The search starts at radiusA, which StartGame sets to 20. Whenever nothing edible is
-            // found it grows by 10 and searches again, up to 100, and then the agent is stopped.
+            // found it grows by 10 and searches again, up to 100, and then the agent is stopped
+            // until a later search picks a target.
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, radiusA);
             if (hitColliders.Length > 0)
             {
@@ -937,6 +937,7 @@ public class AiBehave : MonoBehaviour
                     {
                         hitColliders[listItorator] = hitColliders[hitColliders.Length - 1];
                         System.Array.Resize(ref hitColliders, hitColliders.Length - 1);
+                        listItorator--;
                     }
                 }
                 if (filterC.Count != 0)
@@ -989,12 +990,12 @@ public class AiBehave : MonoBehaviour
             }
             if (TargetT == null ||  !TargetT.gameObject.activeSelf)
             {
-                Debug.Log("target name" + TargetT.name);
+                Debug.Log("target name" + (TargetT == null ? null : TargetT.name));
                 if (filterC.Count > 1)
                 {
                     StartCoroutine(ChooseTarget(Random.Range(0, filterC.Count)));
                 }
-                else
+                else if (radiusA < 100)
                 {
                     if (typeOFA == (int)ai_type.Normal)
                     {
@@ -1033,6 +1034,7 @@ public class AiBehave : MonoBehaviour
                     TargetT = filterC[T].transform;
                     if (TargetT.gameObject.activeSelf)
                     {
+                        nav.isStopped = false;
                         nav.SetDestination(TargetT.position);
                     }
                     else

@@ -24,7 +24,7 @@ public class AiPetrol : MonoBehaviour
     private float A_spd = 10f;
     GameObject[] particle;
     public GameObject wallParti, carParti;
-    private GameObject car;
+    private Queue<GameObject> cars = new Queue<GameObject>();
     private int carUID;
     public Transform TargetT;
     private Vector3 ballLocScale;
@@ -254,9 +254,9 @@ public class AiPetrol : MonoBehaviour
                 carParti.transform.GetChild(carUID).transform.position = pos;
                 carParti.transform.GetChild(carUID).transform.GetComponent<ParticleSystem>().Play();
                 other.transform.gameObject.SetActive(false);
-                car = other.transform.gameObject;
-                // CarStart runs after 3 seconds with whichever car is stored then. A later car
-                // within that time replaces the earlier one.
+                cars.Enqueue(other.transform.gameObject);
+                // CarStart runs after 3 seconds and brings back the cars in the order they were
+                // absorbed.
                 Invoke("CarStart", 3f);
             }
             else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.6f)
@@ -267,7 +267,6 @@ public class AiPetrol : MonoBehaviour
             // Size steps are only checked here, so growth from mass 4+ objects shows on the next
             // small pickup.
             BallCamNSize(AiMass);
-            filterC.Clear();
               if (other.gameObject.tag == "SmI" && filterC.Contains(other.gameObject) && other.gameObject.activeSelf == false)
               {
                  Debug.Log("solved");
@@ -277,11 +276,13 @@ public class AiPetrol : MonoBehaviour
                         TargetT = filterC[Random.Range(0, filterC.Count)].transform;
                    }
               }
+            filterC.Clear();
 
         }
     }
     private void CarStart()
     {
+        GameObject car = cars.Dequeue();
         // CarNo 20 never comes back. Other numbers index CarPosition and CarRotation, which must
         // be long enough.
         if (car.transform.GetComponent<objectScript>().CarNo != 20)

@@ -29,7 +29,7 @@ public class ballControl : MonoBehaviour
     //particlePart
     public GameObject wallParti, carParti, Bound_wall;
 
-    private GameObject car;
+    private Queue<GameObject> cars = new Queue<GameObject>();
 
     private int carUID;
 
@@ -118,8 +118,8 @@ public class ballControl : MonoBehaviour
         newCamPOs = CM.transform.position;
 
 
-        // This uses the rotation's raw quaternion y component as an Euler angle.
-        transform.rotation = Quaternion.Euler(0, CM.transform.rotation.y, 0);
+        // The ball starts with the camera's heading.
+        transform.rotation = Quaternion.Euler(0, CM.transform.rotation.eulerAngles.y, 0);
 
         // Starts the mass drain after 1 s. It runs every 0.01 s for the rest of the object's life.
         InvokeRepeating("increasePoint1B1", 1.0f, 0.01f);
@@ -711,11 +711,11 @@ public class ballControl : MonoBehaviour
                         carParti.transform.GetChild(carUID).transform.GetComponent<ParticleSystem>().Play();
                         PlayerPrefs.SetInt("carDest", PlayerPrefs.GetInt("carDest") + 1);
                         other.transform.gameObject.SetActive(false);
-                        car = other.transform.gameObject;
+                        cars.Enqueue(other.transform.gameObject);
                         startNstopVibE(30);
                         collectPoint(BallMass);
-                        // The crushed car is stored in the single car field and reappears after 3
-                        // s through CarStart.
+                        // The crushed car is queued and reappears after 3 s through CarStart, which
+                        // takes the cars back in the order they were crushed.
                         Invoke("CarStart", 3);
                     }
                     else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.6f)
@@ -792,6 +792,7 @@ public class ballControl : MonoBehaviour
 
     private void CarStart()
     {
+        GameObject car = cars.Dequeue();
         // CarNo 20 is never respawned. Other car numbers index the CarPosition and CarRotation
         // arrays, which must cover them.
         if (car.transform.GetComponent<objectScript>().CarNo != 20)

@@ -110,7 +110,7 @@ public class tmpSet : MonoBehaviour
             Debug.Log("Again And A");
             PlayerPrefs.SetInt("MyCurretXP_LVL", 1);
         }
-        for (int i = 0; i < RankUpI.Length; i++)
+        for (int i = 0; i <= RankUpI.Length; i++)
         {
             if (i == PlayerPrefs.GetInt("MyRank_ICN"))
             {
@@ -581,7 +581,7 @@ public class tmpSet : MonoBehaviour
         }
         
         // Below the target, the current rank and its icon are stored. At or over it, ReuseFillBar
-        // advances one rank.
+        // advances one rank, up to the top rank.
         if (PlayerPrefs.GetInt("MyXPLvL") < RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")-1])
         {
             CurrentXP.text = PlayerPrefs.GetInt("MyXPLvL").ToString();
@@ -621,7 +621,7 @@ public class tmpSet : MonoBehaviour
     }
     /// <summary>
     /// The rank is found by texture name: RankUpI textures must be named by the stored MyRank_ICN
-    /// number, and a match on the last texture would index past the end of the array with i + 1.
+    /// number. A match on the last texture is the top rank, which ranks up no further.
     /// </summary>
     void ReuseFillBar()
     {
@@ -629,7 +629,7 @@ public class tmpSet : MonoBehaviour
 
         for (int i = 0; i < RankUpI.Length; i++)
         {
-            if (RankUpI[i].name == PlayerPrefs.GetInt("MyRank_ICN").ToString())
+            if (RankUpI[i].name == PlayerPrefs.GetInt("MyRank_ICN").ToString() && i + 1 < RankUpI.Length)
             {
                 PlayerPrefs.SetInt("alertState", 1);
                 Debug.Log(PlayerPrefs.GetInt("alertState")+"Blank");
@@ -662,9 +662,8 @@ public class tmpSet : MonoBehaviour
     {
         for (int i = _from; i <= _to; i++)
         {
-            // The divisor uses index level+1, read after the level was already incremented, so
-            // RankUP_Target_val must extend two entries past the current level.
-            FillBar_RankUp.fillAmount = (float)i / (float)RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")+1];
+            // The level was already incremented, so the divisor is the new rank's target.
+            FillBar_RankUp.fillAmount = (float)i / (float)RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")-1];
             yield return new WaitForSeconds(0.0001f);
         }
     }
@@ -700,7 +699,7 @@ public class tmpSet : MonoBehaviour
     #region "kill"
     public void showKill(int kill_NO)
     {
-        kill_TXT.text = "0" + kill_NO;
+        kill_TXT.text = kill_NO.ToString("00");
     }
     #endregion
     #region "choose name"
@@ -852,6 +851,7 @@ public class tmpSet : MonoBehaviour
         }
         else
         {
+            GetComponent<AudioSource>().Play();
             SettingBtn[0].GetComponent<RawImage>().texture = SettingProperty[0];
             PlayerPrefs.SetInt("musiC", 0);
             locMusic_val++;
@@ -1097,8 +1097,8 @@ public class tmpSet : MonoBehaviour
     {
         TodaysDate = DateTime.Now.DayOfYear;
         PreviousDate = PlayerPrefs.GetInt("DayOfYear");
-        // A stored day of 2 is handled as a new day, counted unconditionally.
-        if (PreviousDate == 2)
+        // No stored day (0) means the first day, counted unconditionally.
+        if (PreviousDate == 0)
         {
             countofday = PlayerPrefs.GetInt("countofdays");
             PlayerPrefs.SetInt("DayOfYear", TodaysDate);
@@ -1109,9 +1109,8 @@ public class tmpSet : MonoBehaviour
         }
         else
         {
-            // Comparing day of year only detects a new day within one year, plus the 365 to 1
-            // rollover; in a leap year, day 366 to 1 is missed, as are other backward jumps.
-            if (PreviousDate < TodaysDate || (PreviousDate == 365 && TodaysDate == 1))
+            // Any other day of year is a new day, so a new year counts too.
+            if (PreviousDate != TodaysDate)
             {
                 countofday = PlayerPrefs.GetInt("countofdays");
                 PlayerPrefs.SetInt("DayOfYear", TodaysDate);

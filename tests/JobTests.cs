@@ -209,21 +209,26 @@ public class JobTests
     }
 
     [Fact]
-    public void Enough_xp_ranks_up_on_the_next_load_and_levels_the_rivals_up()
+    public void Enough_xp_ranks_up_on_the_next_load_to_the_top_rank_and_levels_the_rivals_up()
     {
+        void LoadWithXp(int rank, int oldXp, int xp)
+        {
+            PlayerPrefs.SetInt("MyCurretXP_LVL", rank);
+            PlayerPrefs.SetInt("MyRank_ICN", rank);
+            PlayerPrefs.SetInt("OldXP", oldXp);
+            PlayerPrefs.SetInt("MyXPLvL", xp);
+            Play.Load();
+            Host.Run(1.5f);
+        }
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("MyCurretXP_LVL", 1);
-        PlayerPrefs.SetInt("MyRank_ICN", 1);
-        PlayerPrefs.SetInt("OldXP", 90);
-        PlayerPrefs.SetInt("MyXPLvL", 130);
-        Play.Load();
-        Host.Run(1);
+        LoadWithXp(1, 90, 130);
         tmpSet set = tmpSet.inst;
         Assert.True(set.Alert_RankUp.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("MyCurretXP_LVL"));
         Assert.Equal("2", set.ChRank.texture.name);
         Assert.Equal(30, PlayerPrefs.GetInt("MyXPLvL"));
         Assert.Equal("30", set.CurrentXP.text);
+        Assert.Equal(30f / 150, set.FillBar_RankUp.fillAmount);
         Assert.Equal(30, PlayerPrefs.GetFloat("Ai_Speed"));
         Transform[] route = Play.Rival(2).points;
         Assert.NotEmpty(route);
@@ -233,6 +238,9 @@ public class JobTests
         Play.StartRound();
         Assert.Same(route, Play.Rival(2).points);
         Assert.Equal(30, tmpSet.inst.Ai[0].GetComponent<NavMeshAgent>().speed);
+        LoadWithXp(25, 1290, 1310);
+        Assert.Equal(25, PlayerPrefs.GetInt("MyCurretXP_LVL"));
+        Assert.Equal("25", tmpSet.inst.ChRank.texture.name);
     }
 
     [Fact]

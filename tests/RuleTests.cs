@@ -62,9 +62,16 @@ public class EatingRuleTests
         Assert.False(car.activeSelf);
         Assert.True(Play.Ball.carParti.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal(1, PlayerPrefs.GetInt("carDest"));
-        Host.Run(3);
+        Host.Run(1);
+        GameObject second = Play.Item(Play.Ball, 3, 2.5f, 2);
+        second.GetComponent<objectScript>().CarNo = 3;
+        Host.Run(2);
         Assert.True(car.activeSelf);
         Assert.Equal(tmpSet.inst.CarPosition[2], car.transform.position);
+        Assert.False(second.activeSelf);
+        Host.Run(1.1f);
+        Assert.True(second.activeSelf);
+        Assert.Equal(tmpSet.inst.CarPosition[3], second.transform.position);
     }
 
     [Fact]
@@ -150,7 +157,7 @@ public class RivalRuleTests
     }
 
     [Fact]
-    public void A_normal_rival_heads_for_an_eatable_item_within_reach()
+    public void A_normal_rival_heads_for_an_eatable_item_within_reach_and_waits_while_none_is()
     {
         EatingRuleTests.Begin(0);
         AiBehave rival = Play.Rival(0);
@@ -158,6 +165,15 @@ public class RivalRuleTests
         Assert.True(rival.TargetT.GetComponent<objectScript>().BallMass < 4);
         Assert.True(Vector3.Distance(rival.transform.position, rival.TargetT.position) < rival.radiusA + 1);
         Assert.Equal(rival.TargetT.position, rival.GetComponent<NavMeshAgent>().destination);
+        rival.transform.position = new Vector3(1000, 0, 1000);
+        rival.TargetT.gameObject.SetActive(false);
+        Host.Frame();
+        Assert.True(rival.GetComponent<NavMeshAgent>().isStopped);
+        GameObject item = Play.Item(rival, 1, 0);
+        item.transform.position += new Vector3(20, 0, 0);
+        Host.Frame();
+        Assert.Same(item.transform, rival.TargetT);
+        Assert.False(rival.GetComponent<NavMeshAgent>().isStopped);
     }
 
     [Fact]
@@ -249,11 +265,11 @@ public class MenuRuleTests
 
     [Theory]
     [InlineData(2, 1)]
-    [InlineData(400, 0)]
-    public void A_day_counts_when_the_stored_day_is_earlier_or_2(int storedDay, int days)
+    [InlineData(0, 0)]
+    public void A_day_counts_when_the_stored_day_is_another_day(int daysAgo, int days)
     {
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("DayOfYear", storedDay);
+        PlayerPrefs.SetInt("DayOfYear", System.DateTime.Now.DayOfYear - daysAgo);
         Play.Load();
         Assert.Equal(days, PlayerPrefs.GetInt("countofdays"));
     }
