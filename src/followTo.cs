@@ -12,6 +12,7 @@ public class followTo : MonoBehaviour
     void LateUpdate()
     {
         transform.position = target.position;
-        MatStatus = GetComponent<Renderer>() != null && GetComponent<Renderer>().isVisible;
+        Renderer shown = GetComponent<Renderer>();
+        MatStatus = shown != null && shown.isVisible;
     }
 }
