@@ -13,15 +13,11 @@ public class JobTests
     public void Load_shows_rank_xp_ball_name_and_best_score_and_counts_the_day()
     {
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("MyCurretXP_LVL", 2);
-        PlayerPrefs.SetInt("MyRank_ICN", 2);
-        PlayerPrefs.SetInt("MyXPLvL", 40);
-        PlayerPrefs.SetInt("OldXP", 40);
         PlayerPrefs.SetInt("IconSelect", 4);
         PlayerPrefs.SetInt("FirstUser", 1);
         PlayerPrefs.SetString("UsName", "Ann");
         PlayerPrefs.SetInt("BestInAll", 77);
-        Play.Load();
+        Play.LoadWithXp(2, 40, 40);
         tmpSet set = tmpSet.inst;
         Assert.Equal("2", set.ChRank.texture.name);
         Assert.Equal("40", set.CurrentXP.text);
@@ -211,17 +207,9 @@ public class JobTests
     [Fact]
     public void Enough_xp_ranks_up_on_the_next_load_to_the_top_rank_and_levels_the_rivals_up()
     {
-        void LoadWithXp(int rank, int oldXp, int xp)
-        {
-            PlayerPrefs.SetInt("MyCurretXP_LVL", rank);
-            PlayerPrefs.SetInt("MyRank_ICN", rank);
-            PlayerPrefs.SetInt("OldXP", oldXp);
-            PlayerPrefs.SetInt("MyXPLvL", xp);
-            Play.Load();
-            Host.Run(1.5f);
-        }
         PlayerPrefs.DeleteAll();
-        LoadWithXp(1, 90, 130);
+        Play.LoadWithXp(1, 90, 130);
+        Host.Run(1.5f);
         tmpSet set = tmpSet.inst;
         Assert.True(set.Alert_RankUp.activeSelf);
         Assert.Equal(2, PlayerPrefs.GetInt("MyCurretXP_LVL"));
@@ -238,7 +226,8 @@ public class JobTests
         Play.StartRound();
         Assert.Same(route, Play.Rival(2).points);
         Assert.Equal(30, tmpSet.inst.Ai[0].GetComponent<NavMeshAgent>().speed);
-        LoadWithXp(25, 1290, 1310);
+        Play.LoadWithXp(25, 1290, 1310);
+        Host.Run(1.5f);
         Assert.Equal(25, PlayerPrefs.GetInt("MyCurretXP_LVL"));
         Assert.Equal("25", tmpSet.inst.ChRank.texture.name);
     }

@@ -27,6 +27,18 @@ static class Play
         Host.Frame();
     }
 
+    /// <summary>
+    /// Loads the town at this rank, with the XP it had before the last round (oldXp) and now (xp).
+    /// </summary>
+    public static void LoadWithXp(int rank, int oldXp, int xp)
+    {
+        PlayerPrefs.SetInt("MyCurretXP_LVL", rank);
+        PlayerPrefs.SetInt("MyRank_ICN", rank);
+        PlayerPrefs.SetInt("OldXP", oldXp);
+        PlayerPrefs.SetInt("MyXPLvL", xp);
+        Load();
+    }
+
     /// <summary>Presses Start and waits out the loading and the countdown.</summary>
     public static void StartRound()
     {

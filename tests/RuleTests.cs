@@ -206,11 +206,7 @@ public class RivalRuleTests
     public void A_rank_up_speeds_rivals_up_to_rank_5_and_adds_a_bonus_from_rank_4(int rank, int speed, int bonus)
     {
         PlayerPrefs.DeleteAll();
-        PlayerPrefs.SetInt("MyCurretXP_LVL", rank);
-        PlayerPrefs.SetInt("MyRank_ICN", rank);
-        PlayerPrefs.SetInt("OldXP", 100 + 50 * (rank - 1));
-        PlayerPrefs.SetInt("MyXPLvL", 100 + 50 * (rank - 1));
-        Play.Load();
+        Play.LoadWithXp(rank, 100 + 50 * (rank - 1), 100 + 50 * (rank - 1));
         Host.Run(0.5f);
         Assert.Equal(rank + 1, PlayerPrefs.GetInt("MyCurretXP_LVL"));
         Assert.Equal(speed, tmpSet.inst.Ai[0].GetComponent<NavMeshAgent>().speed);
