@@ -70,7 +70,7 @@ public class AiBehave : MonoBehaviour
     {
         offAi = true;
         noClr = Random.Range(0, clr.Length);
-        GetComponent<AiBehave>().TargetT = tmpSet.inst.ListObj[myNo].transform;
+        TargetT = tmpSet.inst.ListObj[myNo].transform;
         rb = transform.GetComponent<Rigidbody>();
         particle = new GameObject[5];
         tmpSet.inst.accessM4Ai = true;
@@ -944,8 +944,7 @@ public class AiBehave : MonoBehaviour
                 {
                     // The random index is within filterC, because this branch runs only when the
                     // list is not empty.
-                    int objInD = Random.Range(0, filterC.Count);
-                    StartCoroutine(ChooseTarget(objInD));
+                    StartCoroutine(ChooseTarget(Random.Range(0, filterC.Count)));
                 }
                 else
                 {
@@ -1045,14 +1044,12 @@ public class AiBehave : MonoBehaviour
             }
             else
             {
-                int objInD = Random.Range(0, filterC.Count);
-                StartCoroutine(ChooseTarget(objInD));
+                StartCoroutine(ChooseTarget(Random.Range(0, filterC.Count)));
             }
         }
         else
         {
-            int objInD = Random.Range(0, filterC.Count);
-            StartCoroutine(ChooseTarget(objInD));
+            StartCoroutine(ChooseTarget(Random.Range(0, filterC.Count)));
 
         }
 

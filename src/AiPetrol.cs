@@ -95,8 +95,8 @@ public class AiPetrol : MonoBehaviour
         else if (other.gameObject.tag == "SmI" && other.gameObject.GetComponent<objectScript>().BallMass >= 4)
         {
             
-            BallMass = (int)other.gameObject.GetComponent<objectScript>().BallMass;
-            pipeMass = (float)other.gameObject.GetComponent<objectScript>().metal;
+            BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
+            pipeMass = other.gameObject.GetComponent<objectScript>().metal;
 
             // Below 44 the opponent cannot absorb anything of mass 4 or more; it only turns
             // see-through.
@@ -124,12 +124,12 @@ public class AiPetrol : MonoBehaviour
         }
         else if (other.gameObject.tag == "SmI" && other.gameObject.GetComponent<objectScript>().BallMass >= 0 && other.gameObject.GetComponent<objectScript>().BallMass <= 3)
         {
-            BallMass = (int)other.gameObject.GetComponent<objectScript>().BallMass;
-            pipeMass = (float)other.gameObject.GetComponent<objectScript>().metal;
+            BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
+            pipeMass = other.gameObject.GetComponent<objectScript>().metal;
 
             // Mass 0 to 3 is always added, even when no branch below matches. A pair that is not
             // listed leaves the object active.
-            AiMass += (int)other.gameObject.GetComponent<objectScript>().BallMass;
+            AiMass += other.gameObject.GetComponent<objectScript>().BallMass;
 
             if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0f)
             {

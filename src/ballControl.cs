@@ -24,7 +24,6 @@ public class ballControl : MonoBehaviour
 
     private Rigidbody rb;
     public GameObject PointCollector;
-    private int AiKillPT;
 
     //particlePart
     public GameObject wallParti, carParti, Bound_wall;
@@ -280,7 +279,7 @@ public class ballControl : MonoBehaviour
     {
         while (true)
         {
-            this.transform.localScale = Vector3.Lerp(this.transform.localScale, new Vector3(ballLocScale.x, ballLocScale.y, ballLocScale.z), 3f * Time.deltaTime);
+            this.transform.localScale = Vector3.Lerp(this.transform.localScale, ballLocScale, 3f * Time.deltaTime);
 
             yield return null;
         }
@@ -334,43 +333,35 @@ public class ballControl : MonoBehaviour
             // player in any tier pays nothing.
             if (AiMASS < 80 && myMass > 80)
             {
-                AiKillPT = 10;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 10);
             }
             else if (AiMASS < 160 && myMass > 160)
             {
-                AiKillPT = 15;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 15);
             }
             else if (AiMASS < 320 && myMass > 320)
             {
-                AiKillPT = 25;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 25);
             }
             else if (AiMASS < 400 && myMass > 400)
             {
-                AiKillPT = 25;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 25);
             }
             else if (AiMASS < 550 && myMass > 550)
             {
-                AiKillPT = 35;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 35);
             }
             else if (AiMASS < 675 && myMass > 675)
             {
-                AiKillPT = 35;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 35);
             }
             else if (AiMASS < 800 && myMass > 800)
             {
-                AiKillPT = 40;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 40);
             }
             else if (AiMASS > 800 && AiMASS < myMass)
             {
-                AiKillPT = 40;
-                AikillSCoore(collision.gameObject, AiKillPT);
+                AikillSCoore(collision.gameObject, 40);
             }
             // Runs on every rival contact, not only when a rival is taken.
             tmpSet.inst.showKill(myKill);
@@ -994,14 +985,14 @@ public class ballControl : MonoBehaviour
             {
                 sizeUpCounter++;
                 sizeUp.gameObject.SetActive(true);
-                sizeUp.text = ("Size Up " + sizeUpCounter + "+").ToString();
+                sizeUp.text = "Size Up " + sizeUpCounter + "+";
                 sizeUp.GetComponent<Animation>().Play();
                 Invoke("stopSizeup", 1f);
             }
             else
             {
                 sizeUp.gameObject.SetActive(true);
-                sizeUp.text = ("Max Size!").ToString();
+                sizeUp.text = "Max Size!";
                 sizeUp.GetComponent<Animation>().Play();
                 Invoke("stopSizeup", 1f);
             }
@@ -1063,8 +1054,8 @@ public class ballControl : MonoBehaviour
 
         if (pointNo >= 15)
         {
-            PointCollector.transform.GetChild(rnd).GetComponent<Text>().color = new Color(255, 0, 248); ;
-            PointCollector.transform.GetChild(rnd).GetComponent<Text>().text = ("+" + pointNo).ToString();
+            PointCollector.transform.GetChild(rnd).GetComponent<Text>().color = new Color(255, 0, 248);
+            PointCollector.transform.GetChild(rnd).GetComponent<Text>().text = "+" + pointNo;
             PointCollector.transform.GetChild(rnd).GetComponent<RectTransform>().localScale = new Vector3(3, 3, 3);
             PointCollector.transform.GetChild(rnd).GetComponent<RectTransform>().localPosition = new Vector3(0, 70, 0);
             PointCollector.transform.GetChild(rnd).GetComponent<Animation>().Play("InAirClrCh");
@@ -1073,7 +1064,7 @@ public class ballControl : MonoBehaviour
         else
         {
             PointCollector.transform.GetChild(rnd).GetComponent<Text>().color = new Color(255, 255, 255);
-            PointCollector.transform.GetChild(rnd).GetComponent<Text>().text = ("+" + pointNo).ToString();
+            PointCollector.transform.GetChild(rnd).GetComponent<Text>().text = "+" + pointNo;
             PointCollector.transform.GetChild(rnd).GetComponent<RectTransform>().localScale = new Vector3(0, 0, 0);
             PointCollector.transform.GetChild(rnd).GetComponent<RectTransform>().localPosition = new Vector3(0, 140, 0);
             PointCollector.transform.GetChild(rnd).GetComponent<Animation>().Play("PointCollector");

@@ -186,7 +186,7 @@ public class tmpSet : MonoBehaviour
         }
         else
         {
-            USNameeee.text = PlayerPrefs.GetString("UsName").ToString();
+            USNameeee.text = PlayerPrefs.GetString("UsName");
         }
         playerActiveState = true;
         Respawn_CT = 0f;
@@ -272,14 +272,14 @@ public class tmpSet : MonoBehaviour
             }
             bg1[3].gameObject.SetActive(true);
             ScoreBoard_TXT[3].text = ScoreData[0].score.ToString();
-            FO_posT.text = ScoreData[0].Pname.ToString();
+            FO_posT.text = ScoreData[0].Pname;
         }
         ScoreBoard_TXT[0].text = items.ElementAt(0).Value.score.ToString();
-        F_posT.text = items.ElementAt(0).Value.Pname.ToString();
+        F_posT.text = items.ElementAt(0).Value.Pname;
         ScoreBoard_TXT[1].text = items.ElementAt(1).Value.score.ToString();
-        S_posT.text = items.ElementAt(1).Value.Pname.ToString();
+        S_posT.text = items.ElementAt(1).Value.Pname;
         ScoreBoard_TXT[2].text = items.ElementAt(2).Value.score.ToString();
-        T_posT.text = items.ElementAt(2).Value.Pname.ToString();
+        T_posT.text = items.ElementAt(2).Value.Pname;
         //show corresponding switch on and off
         for (int ms = 0; ms < ScoreData.Count; ms++)
         {
@@ -352,7 +352,7 @@ public class tmpSet : MonoBehaviour
                         TS = TimeSpan.FromSeconds(TimerCounter);
                         Minutes = TS.Minutes;
                         Seconds = TS.Seconds;
-                        TimerT_text.text = string.Empty + Minutes.ToString("00") + ":" + Seconds.ToString("00");
+                        TimerT_text.text = Minutes.ToString("00") + ":" + Seconds.ToString("00");
 
                         // Respawn_CT counts the warnings already shown. At 0 the 60s warning fires
                         // once; Set_30T_TR raises it to 1, which allows the single 30s warning,
@@ -390,7 +390,7 @@ public class tmpSet : MonoBehaviour
         Respawn_CT++;
         remain_bx_TX.enabled = true;
         remain_no_TX.enabled = true;
-        remain_no_TX.text = timeToLeft + "s"; ;
+        remain_no_TX.text = timeToLeft + "s";
         remain_TX.enabled = true;
         Invoke("Set_30T_F", 2f);
     }
@@ -425,7 +425,7 @@ public class tmpSet : MonoBehaviour
                     pos_of_pla = i; temp_PlayerSC = items.ElementAt(i).Value.score;
                     
                 }
-                All_p_Name[i].text = items.ElementAt(i).Value.Pname.ToString();
+                All_p_Name[i].text = items.ElementAt(i).Value.Pname;
                 All_p_Score[i].text = items.ElementAt(i).Value.score + " pts";
             }
 
@@ -469,8 +469,7 @@ public class tmpSet : MonoBehaviour
             // XP reward depends only on finishing place; YourXPIS needs an entry for every
             // possible place.
             AchievedXP = YourXPIS[pos_of_pla];
-            int tempXp = PlayerPrefs.GetInt("MyXPLvL") + YourXPIS[pos_of_pla];
-            PlayerPrefs.SetInt("MyXPLvL", tempXp);
+            PlayerPrefs.SetInt("MyXPLvL", PlayerPrefs.GetInt("MyXPLvL") + AchievedXP);
             time_out_State = false;
 
 
@@ -565,7 +564,7 @@ public class tmpSet : MonoBehaviour
         {
             // The rank level is 1-based, so level 1 uses RankUP_Target_val[0]. Level 0 is avoided
             // by Awake forcing it to at least 1.
-            FillBar_RankUp.fillAmount = (float)i / (float)RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL") - 1];
+            FillBar_RankUp.fillAmount = (float)i / RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL") - 1];
             yield return new WaitForSeconds(0.001f);
         }
         PlayerPrefs.SetInt("LastRemainXP", 0);
@@ -663,7 +662,7 @@ public class tmpSet : MonoBehaviour
         for (int i = _from; i <= _to; i++)
         {
             // The level was already incremented, so the divisor is the new rank's target.
-            FillBar_RankUp.fillAmount = (float)i / (float)RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")-1];
+            FillBar_RankUp.fillAmount = (float)i / RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")-1];
             yield return new WaitForSeconds(0.0001f);
         }
     }
@@ -778,7 +777,7 @@ public class tmpSet : MonoBehaviour
             // A step of 0.4 goes 0.4, 0.8, 1.2; fillAmount is clamped to 1, which makes the exact
             // Equals(1) check true on the next call.
             Loading_Fill.fillAmount += 0.4f;
-            LD_per.text = ((int)(Loading_Fill.fillAmount * 100f) + "%").ToString();
+            LD_per.text = (int)(Loading_Fill.fillAmount * 100f) + "%";
             Invoke("LoadingFill_M", 0.2f);
         }
         else
