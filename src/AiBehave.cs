@@ -13,8 +13,8 @@ public class AiBehave : MonoBehaviour
     public static AiBehave instance;
     NavMeshAgent nav;
     GameObject AiPS;
-    int pMASS;
-    GameObject plyGO;
+    int playerMass;
+    GameObject player;
     public Transform[] points;
     private int destPoint;
     int destPoint1;
@@ -54,13 +54,13 @@ public class AiBehave : MonoBehaviour
     public float angleTR;
     float XII, YII;
     public Color[] clr;
-    int noClr;
+    int colorNo;
     int set_AI_style;
     public int MySkin_Effect;
-    bool offAi;
+    bool aiStarted;
     int Bmk;
-    int VBlink;
-    Material tempPlaMat;
+    int blinkCount;
+    Material playerMaterial;
     void Awake()
     {
         nav = GetComponent<NavMeshAgent>();
@@ -68,8 +68,8 @@ public class AiBehave : MonoBehaviour
     public string ObjectNameHit;
     public void StartGame()
     {
-        offAi = true;
-        noClr = Random.Range(0, clr.Length);
+        aiStarted = true;
+        colorNo = Random.Range(0, clr.Length);
         TargetT = tmpSet.inst.ListObj[myNo].transform;
         rb = transform.GetComponent<Rigidbody>();
         particle = new GameObject[5];
@@ -78,7 +78,7 @@ public class AiBehave : MonoBehaviour
         radiusA = 20;
         if (typeOFA == (int)ai_type.Normal)
         {
-            FindTargt();
+            FindTarget();
         }
         else if (typeOFA == (int)ai_type.Search)
         {
@@ -89,9 +89,9 @@ public class AiBehave : MonoBehaviour
         {
             selectPathForAI(myNo);
         }
-        AiNamerrr();
+        NameAi();
         MyCrown.transform.GetChild(0).name = ainame;
-        LevalWiseSkin();
+        LevelWiseSkin();
         // At XP level 0 the navigation values are reset to 20, 120 and 8 and saved, so every new
         // run starts at base speed. MyLevelUp raises these saved values over time.
         if (PlayerPrefs.GetInt("MyCurretXP_LVL") == 0)
@@ -116,9 +116,9 @@ public class AiBehave : MonoBehaviour
                 nav.acceleration = 8;
             }
         }
-        StartCoroutine(ScoreIMetor());
+        StartCoroutine(ScoreMeter());
     }
-    IEnumerator ScoreIMetor()
+    IEnumerator ScoreMeter()
     {
         // One point moves from tmpAiMass into AiMass per tick, so a gain of 15 shows as the score
         // counting up over about fifteen frames rather than jumping at once.
@@ -129,17 +129,17 @@ public class AiBehave : MonoBehaviour
             tmpAiMass--;
             // Each tick starts a fresh coroutine rather than looping, so only one chain should run
             // at a time; callers start it only when tmpAiMass was zero or below.
-            StartCoroutine(ScoreIMetor());
+            StartCoroutine(ScoreMeter());
         }
     }
-    void AiNamerrr()
+    void NameAi()
     {
         tmpSet.inst.AInameChoser(myNo,this.gameObject);
         ainame = this.gameObject.name;
         AinAm.text = ainame;
         AinAm.gameObject.transform.parent.rotation = Quaternion.Euler(AinAm.gameObject.transform.parent.rotation.eulerAngles.x, FollowP.instance.AiNMDir, 0);
     }
-    void LevalWiseSkin()
+    void LevelWiseSkin()
     {
         // Higher ranks draw from larger skin pools. At ranks 3 and 4 the random base skin is one
         // of six entries next to five fixed skins, so those fixed skins come up more often.
@@ -180,19 +180,19 @@ public class AiBehave : MonoBehaviour
         }
         else
         {
-           int Santro = Random.Range(0, tmpSet.inst.All_Ball_Sin_Mat.Length);
-           ChangeAISkin(Santro);
+           int skin = Random.Range(0, tmpSet.inst.All_Ball_Sin_Mat.Length);
+           ChangeAISkin(skin);
         }
     }
 
   
-  void ChangeAISkin(int youRSkinNo)
+  void ChangeAISkin(int skinNo)
   {
 
-        MySkin_Effect = youRSkinNo;
+        MySkin_Effect = skinNo;
         for (int i = 0; i < tmpSet.inst.All_Ball_Sin_Mat.Length; i++)
         {
-            if (i == youRSkinNo)
+            if (i == skinNo)
             {
                 // set_AI_style selects the ShadowA child that shows the skin's extra mesh; 7 means
                 // no extra mesh and keeps the loop below from turning on a child.
@@ -222,24 +222,24 @@ public class AiBehave : MonoBehaviour
                 }
             }
         }
-        // youRSkinNo must be a valid index into All_Ball_Sin_Mat, or this line throws.
-        ShadowA.transform.GetComponent<MeshRenderer>().material.mainTexture = tmpSet.inst.All_Ball_Sin_Mat[youRSkinNo];
+        // skinNo must be a valid index into All_Ball_Sin_Mat, or this line throws.
+        ShadowA.transform.GetComponent<MeshRenderer>().material.mainTexture = tmpSet.inst.All_Ball_Sin_Mat[skinNo];
 
         for (int i = 0; i < tmpSet.inst.selected_skin.Length; i++)
         {
             // The extra mesh is turned on only when the skin is in selected_skin as well as having
             // a style.
-            if(set_AI_style != 7 && tmpSet.inst.selected_skin[i] == youRSkinNo)
+            if(set_AI_style != 7 && tmpSet.inst.selected_skin[i] == skinNo)
             {
                 ShadowA.transform.GetChild(set_AI_style).gameObject.SetActive(true);
-                ShadowA.transform.GetChild(set_AI_style).GetComponent<MeshRenderer>().material.mainTexture = tmpSet.inst.All_Ball_Sin_Mat[youRSkinNo];
+                ShadowA.transform.GetChild(set_AI_style).GetComponent<MeshRenderer>().material.mainTexture = tmpSet.inst.All_Ball_Sin_Mat[skinNo];
             }
         }
   }
         
     void Update()
     {
-        if (offAi)
+        if (aiStarted)
         {
             if (CanvasController.instant.canvasState)
             {
@@ -250,7 +250,7 @@ public class AiBehave : MonoBehaviour
                 {
                     if (!TargetT.gameObject.activeSelf)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                 }
                 else if (typeOFA == (int)ai_type.Search)
@@ -281,7 +281,7 @@ public class AiBehave : MonoBehaviour
                     {
                         if (nav.remainingDistance < 0.5f)
                         {
-                            findPetrollingPath();
+                            findPatrollingPath();
                         }
                     }
                 }
@@ -314,71 +314,71 @@ public class AiBehave : MonoBehaviour
         }
         if (collision.gameObject.CompareTag("Player"))
         {
-            pMASS = collision.gameObject.GetComponent<ballControl>().myMass;
+            playerMass = collision.gameObject.GetComponent<ballControl>().myMass;
             // Each band is checked in order and the first match wins: the AI must be above a size
             // threshold that the player is below. For example a player at 150 and an AI at 170
             // meet the second band and give 10 points, while a player at 170 and an AI at 230
             // match no band and nothing happens.
-            if (pMASS < 80 && AiMass > 80)
+            if (playerMass < 80 && AiMass > 80)
             {
                 DestroyPlayer(collision.gameObject, 15);
             }
-            else if (pMASS < 160 && AiMass > 160)
+            else if (playerMass < 160 && AiMass > 160)
             {
                 DestroyPlayer(collision.gameObject, 10);
             }
-            else if (pMASS < 240 && AiMass > 240)
+            else if (playerMass < 240 && AiMass > 240)
             {
                 DestroyPlayer(collision.gameObject, 25);
             }
-            else if (pMASS < 320 && AiMass > 320)
+            else if (playerMass < 320 && AiMass > 320)
             {
                 DestroyPlayer(collision.gameObject, 25);
             }
-            else if (pMASS < 400 && AiMass > 400)
+            else if (playerMass < 400 && AiMass > 400)
             {
                 DestroyPlayer(collision.gameObject, 35);
             }
-            else if (pMASS < 550 && AiMass > 550)
+            else if (playerMass < 550 && AiMass > 550)
             {
                 DestroyPlayer(collision.gameObject, 35);
             }
-            else if (pMASS < 675 && AiMass > 675)
+            else if (playerMass < 675 && AiMass > 675)
             {
                 DestroyPlayer(collision.gameObject, 40);
             }
-            else if (pMASS < 800 && AiMass > 800)
+            else if (playerMass < 800 && AiMass > 800)
             {
                 DestroyPlayer(collision.gameObject, 40);
             }
-            else if (pMASS > 800 && pMASS < AiMass)
+            else if (playerMass > 800 && playerMass < AiMass)
             {
                 DestroyPlayer(collision.gameObject, 40);
             }
         }
     }
-    void DestroyPlayer(GameObject otherC, int KillPt)
+    void DestroyPlayer(GameObject other, int killPoints)
     {
-        tmpMassI += KillPt;
+        tmpMassI += killPoints;
 
         // A chain is started only when the pending amount was empty; if a chain is already
         // draining, adding to tmpAiMass is enough and a second chain would count the score up
         // twice as fast.
         if (tmpAiMass <= 0)
         {
-            tmpAiMass += KillPt;
-            StartCoroutine(ScoreIMetor());
+            tmpAiMass += killPoints;
+            StartCoroutine(ScoreMeter());
         }
         else
         {
-            tmpAiMass += KillPt;
+            tmpAiMass += killPoints;
         }
         tmpSet.inst.accessModifier = false;
         Vibration.Vibrate(100);
-        plyGO = otherC;
+        player = other;
         // Retagging the player as "Dummy" stops the Player branch of OnCollisionEnter from killing
         // it again until RespawnPlayer restores the tag.
-        plyGO.tag = "Dummy";
+        player.tag = "Dummy";
         RespawnAnima();
     }
     void RespawnAnima()
@@ -396,8 +396,8 @@ public class AiBehave : MonoBehaviour
         tmpSet.inst.playerActiveState = false;
         // The player's own material is stored here so RespawnPlayer can put it back after the
         // blinking black material is swapped in.
-        tempPlaMat = plyGO.GetComponent<MeshRenderer>().material;
-        plyGO.GetComponent<MeshRenderer>().material = plyGO.GetComponent<ballControl>().Black;
+        playerMaterial = player.GetComponent<MeshRenderer>().material;
+        player.GetComponent<MeshRenderer>().material = player.GetComponent<ballControl>().Black;
         // blinkObj runs every 0.1 s until RespawnPlayer cancels it at 3 s, which gives about
         // thirty colour flips.
         InvokeRepeating("blinkObj", 0.1f, 0.1f);
@@ -409,21 +409,21 @@ public class AiBehave : MonoBehaviour
     {
         // Even ticks set the Black material to white and odd ticks to black, so the knocked-out
         // player flashes.
-        if (VBlink % 2 == 0)
+        if (blinkCount % 2 == 0)
         {
-            plyGO.GetComponent<ballControl>().Black.color = new Color(255, 255, 255);
+            player.GetComponent<ballControl>().Black.color = new Color(255, 255, 255);
         }
         else
         {
-            plyGO.GetComponent<ballControl>().Black.color = new Color(0, 0, 0);
+            player.GetComponent<ballControl>().Black.color = new Color(0, 0, 0);
         }
-        VBlink++;
+        blinkCount++;
     }
     void RespawnPlayer()
     {
         CancelInvoke("blinkObj");
-        plyGO.GetComponent<MeshRenderer>().material = tempPlaMat;
-        plyGO.tag = "Player";
+        player.GetComponent<MeshRenderer>().material = playerMaterial;
+        player.tag = "Player";
         CanvasController.instant.ORDER(false);
         tmpSet.inst.accessModifier = true;
     }
@@ -444,7 +444,7 @@ public class AiBehave : MonoBehaviour
                     }
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -459,7 +459,7 @@ public class AiBehave : MonoBehaviour
                     }
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -522,7 +522,7 @@ public class AiBehave : MonoBehaviour
                     }
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -543,7 +543,7 @@ public class AiBehave : MonoBehaviour
                 {
                     tmpAiMass += other.gameObject.GetComponent<objectScript>().BallMass;
 
-                    StartCoroutine(ScoreIMetor());
+                    StartCoroutine(ScoreMeter());
                 }
                 else
                 {
@@ -641,7 +641,7 @@ public class AiBehave : MonoBehaviour
                     if (tmpAiMass <= 0)
                     {
                         tmpAiMass += other.gameObject.GetComponent<objectScript>().BallMass;
-                        StartCoroutine(ScoreIMetor());
+                        StartCoroutine(ScoreMeter());
                     }
                     else
                     {
@@ -693,7 +693,7 @@ public class AiBehave : MonoBehaviour
                     if (tmpAiMass <= 0)
                     {
                         tmpAiMass += other.gameObject.GetComponent<objectScript>().BallMass;
-                        StartCoroutine(ScoreIMetor());
+                        StartCoroutine(ScoreMeter());
                     }
                     else
                     {
@@ -761,7 +761,7 @@ public class AiBehave : MonoBehaviour
                 {
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -773,7 +773,7 @@ public class AiBehave : MonoBehaviour
             {
                 if (typeOFA == (int)ai_type.Normal)
                 {
-                    FindTargt();
+                    FindTarget();
                 }
                 else if (typeOFA == (int)ai_type.Search)
                 {
@@ -782,27 +782,27 @@ public class AiBehave : MonoBehaviour
             }
         }
     }
-    void BlastCodeNAI(GameObject otherNew, int ballMSD)
+    void BlastCodeNAI(GameObject target, int mass)
     {
 
-        tmpMassI += ballMSD;
+        tmpMassI += mass;
         if (tmpAiMass <= 0)
         {
-            tmpAiMass += ballMSD;
+            tmpAiMass += mass;
 
-            StartCoroutine(ScoreIMetor());
+            StartCoroutine(ScoreMeter());
         }
         else
         {
-            tmpAiMass += ballMSD;
+            tmpAiMass += mass;
         }
         if (ShadowA.GetComponent<followTo>().MatStatus)
         {
-            otherNew.GetComponentInChildren<Grenade>().Explode(otherNew, this.gameObject, ballMSD);
+            target.GetComponentInChildren<Grenade>().Explode(target, this.gameObject, mass);
         }
         else
         {
-            otherNew.SetActive(false);
+            target.SetActive(false);
         }
     }
     void CarStart()
@@ -825,7 +825,7 @@ public class AiBehave : MonoBehaviour
 
             if (typeOFA == (int)ai_type.Normal)
             {
-                FindTargt();
+                FindTarget();
             }
             else if (typeOFA == (int)ai_type.Search)
             {
@@ -838,7 +838,7 @@ public class AiBehave : MonoBehaviour
 
             if (typeOFA == (int)ai_type.Normal)
             {
-                FindTargt();
+                FindTarget();
             }
             else if (typeOFA == (int)ai_type.Search)
             {
@@ -851,7 +851,7 @@ public class AiBehave : MonoBehaviour
 
             if (typeOFA == (int)ai_type.Normal)
             {
-                FindTargt();
+                FindTarget();
             }
             else if (typeOFA == (int)ai_type.Search)
             {
@@ -898,22 +898,22 @@ public class AiBehave : MonoBehaviour
         }
     }
 
-    void BallANDaiC(float AValue, int massA)
+    void BallANDaiC(float crownGrowth, int mass)
     {
         // ObjDiff is raised before incrLocSc so the scaler gets the new step number, and the
         // shadow copies the ball's scale afterwards.
         ObjDiff++;
-        ballControl.insta.incrLocSc(massA, ObjDiff, transform.gameObject);
+        ballControl.insta.incrLocSc(mass, ObjDiff, transform.gameObject);
 
         ShadowA.transform.localScale = transform.localScale;
 
         // The crown grows by an equal amount on every axis at each step; the 240 step adds 1.5
         // instead of 1.
-        MyCrown.transform.localScale += new Vector3(AValue, AValue, AValue);
+        MyCrown.transform.localScale += new Vector3(crownGrowth, crownGrowth, crownGrowth);
 
     }
         
-    void FindTargt()
+    void FindTarget()
     {
         if (CanvasController.instant.canvasState)
         {
@@ -924,20 +924,20 @@ public class AiBehave : MonoBehaviour
             Collider[] hitColliders = Physics.OverlapSphere(transform.position, radiusA);
             if (hitColliders.Length > 0)
             {
-                for (int listItorator = 0; listItorator < hitColliders.Length; listItorator++)
+                for (int i = 0; i < hitColliders.Length; i++)
                 {
                     // Only SmI objects below mass 4 are listed; heavier objects are handled by the
                     // trigger blast rules, and "Air_conditioner" is always left out.
-                    if (hitColliders[listItorator].gameObject.CompareTag("SmI") &&hitColliders[listItorator].gameObject.name != "Air_conditioner" 
-                        &&hitColliders[listItorator].gameObject.GetComponent<objectScript>().BallMass < 4 )
+                    if (hitColliders[i].gameObject.CompareTag("SmI") &&hitColliders[i].gameObject.name != "Air_conditioner" 
+                        &&hitColliders[i].gameObject.GetComponent<objectScript>().BallMass < 4 )
                     {
-                        filterC.Add(hitColliders[listItorator].gameObject);
+                        filterC.Add(hitColliders[i].gameObject);
                     }
                     else
                     {
-                        hitColliders[listItorator] = hitColliders[hitColliders.Length - 1];
+                        hitColliders[i] = hitColliders[hitColliders.Length - 1];
                         System.Array.Resize(ref hitColliders, hitColliders.Length - 1);
-                        listItorator--;
+                        i--;
                     }
                 }
                 if (filterC.Count != 0)
@@ -955,7 +955,7 @@ public class AiBehave : MonoBehaviour
                         radiusA += 10;
                         if (typeOFA == (int)ai_type.Normal)
                         {
-                            FindTargt();
+                            FindTarget();
                         }
                         else if (typeOFA == (int)ai_type.Search)
                         {
@@ -975,7 +975,7 @@ public class AiBehave : MonoBehaviour
                     radiusA += 10;
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -998,7 +998,7 @@ public class AiBehave : MonoBehaviour
                 {
                     if (typeOFA == (int)ai_type.Normal)
                     {
-                        FindTargt();
+                        FindTarget();
                     }
                     else if (typeOFA == (int)ai_type.Search)
                     {
@@ -1009,28 +1009,28 @@ public class AiBehave : MonoBehaviour
         }
     }
 
-    IEnumerator ChooseTarget(int T)
+    IEnumerator ChooseTarget(int index)
     {
 
         // An index is redrawn when the entry is null or heavier than AiMass, so the target is an
         // active object no heavier than the AI.
-        if (filterC[T] != null)
+        if (filterC[index] != null)
         {
 
-            if (filterC[T].gameObject.GetComponent<objectScript>().BallMass <= AiMass)
+            if (filterC[index].gameObject.GetComponent<objectScript>().BallMass <= AiMass)
             {
 
-                if (!filterC[T].activeSelf)
+                if (!filterC[index].activeSelf)
                 {
                     Debug.Log("null");
                     // The inactive entry is removed before the index is redrawn, so the same stale
                     // object cannot be chosen again.
-                    filterC.Remove(filterC[T]);
+                    filterC.Remove(filterC[index]);
                     StartCoroutine(ChooseTarget(Random.Range(0, filterC.Count)));
                 }
                 else
                 {
-                    TargetT = filterC[T].transform;
+                    TargetT = filterC[index].transform;
                     if (TargetT.gameObject.activeSelf)
                     {
                         nav.isStopped = false;
@@ -1062,39 +1062,39 @@ public class AiBehave : MonoBehaviour
         if (TargetSearch.instance.targetPlayer != null)
         {
             TargetT = TargetSearch.instance.targetPlayer.transform;
-            pMASS = TargetT.gameObject.GetComponent<ballControl>().myMass;
+            playerMass = TargetT.gameObject.GetComponent<ballControl>().myMass;
             // These bands mirror the kill bands in OnCollisionEnter without the 240 band, so the
             // AI chases only a player it could knock out; otherwise it falls back to object
             // targets.
-            if (pMASS < 80 && AiMass > 80)
+            if (playerMass < 80 && AiMass > 80)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 160 && AiMass > 160)
+            else if (playerMass < 160 && AiMass > 160)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 320 && AiMass > 320)
+            else if (playerMass < 320 && AiMass > 320)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 400 && AiMass > 400)
+            else if (playerMass < 400 && AiMass > 400)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 550 && AiMass > 550)
+            else if (playerMass < 550 && AiMass > 550)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 675 && AiMass > 675)
+            else if (playerMass < 675 && AiMass > 675)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS < 800 && AiMass > 800)
+            else if (playerMass < 800 && AiMass > 800)
             {
                 nav.SetDestination(TargetT.position);
             }
-            else if (pMASS > 800 && pMASS < AiMass)
+            else if (playerMass > 800 && playerMass < AiMass)
             {
                 nav.SetDestination(TargetT.position);
             }
@@ -1102,15 +1102,15 @@ public class AiBehave : MonoBehaviour
             {
                 // When the player is too big or there is none, the AI goes back to collecting
                 // objects rather than standing still.
-                FindTargt();
+                FindTarget();
             }
         }
         else
         {
-            FindTargt();
+            FindTarget();
         }
     }
-    void findPetrollingPath()
+    void findPatrollingPath()
 
     {
         // An empty path returns early; otherwise the modulo below would divide by zero.
