@@ -51,7 +51,7 @@ public class ballControl : MonoBehaviour
     private int ObjDiff, BallMass, partSc;
     public int camNO;
     private float pipeMass, ShadowSizeP;
-    private int AiMASS;
+    private int rivalMass;
 
     //AiBallsPos
     private GameObject[] AiRSPAN;
@@ -61,7 +61,7 @@ public class ballControl : MonoBehaviour
 
     private int lastSkid = -1;
 
-    private float changedValue = 40.0f;
+    private float targetFieldOfView = 40.0f;
     public float changeInSpeed = 20f;
     private float changeInLpeed = 1f;
    
@@ -128,13 +128,13 @@ public class ballControl : MonoBehaviour
 
     /// <summary>
     /// Runs on the fixed timestep, so the field of view moves 2% of the remaining gap toward
-    /// changedValue each physics step. From 40 toward 45, the first step lands on 40.1 and later
+    /// targetFieldOfView each physics step. From 40 toward 45, the first step lands on 40.1 and later
     /// steps shrink, so the zoom eases out rather than snapping.
     /// </summary>
     private void FixedUpdate()
     {
         if(CanvasController.instant.canvasState)
-        CM.fieldOfView = Mathf.Lerp(CM.fieldOfView, changedValue, 0.02f);
+        CM.fieldOfView = Mathf.Lerp(CM.fieldOfView, targetFieldOfView, 0.02f);
 
 
     }
@@ -325,43 +325,43 @@ public class ballControl : MonoBehaviour
         if (tmpSet.inst.accessModifier && collision.gameObject.tag == "AiB")
         {
 
-            AiMASS = collision.gameObject.GetComponent<AiBehave>().AiMass;
+            rivalMass = collision.gameObject.GetComponent<AiBehave>().AiMass;
             #region AI_CpPL_ReaDie
 
             // Only the first matching tier pays out. For example, a rival at mass 100 against a
             // player at 200 fails the 80 tier and pays 15. A rival that is not smaller than the
             // player in any tier pays nothing.
-            if (AiMASS < 80 && myMass > 80)
+            if (rivalMass < 80 && myMass > 80)
             {
-                AikillSCoore(collision.gameObject, 10);
+                AiKillScore(collision.gameObject, 10);
             }
-            else if (AiMASS < 160 && myMass > 160)
+            else if (rivalMass < 160 && myMass > 160)
             {
-                AikillSCoore(collision.gameObject, 15);
+                AiKillScore(collision.gameObject, 15);
             }
-            else if (AiMASS < 320 && myMass > 320)
+            else if (rivalMass < 320 && myMass > 320)
             {
-                AikillSCoore(collision.gameObject, 25);
+                AiKillScore(collision.gameObject, 25);
             }
-            else if (AiMASS < 400 && myMass > 400)
+            else if (rivalMass < 400 && myMass > 400)
             {
-                AikillSCoore(collision.gameObject, 25);
+                AiKillScore(collision.gameObject, 25);
             }
-            else if (AiMASS < 550 && myMass > 550)
+            else if (rivalMass < 550 && myMass > 550)
             {
-                AikillSCoore(collision.gameObject, 35);
+                AiKillScore(collision.gameObject, 35);
             }
-            else if (AiMASS < 675 && myMass > 675)
+            else if (rivalMass < 675 && myMass > 675)
             {
-                AikillSCoore(collision.gameObject, 35);
+                AiKillScore(collision.gameObject, 35);
             }
-            else if (AiMASS < 800 && myMass > 800)
+            else if (rivalMass < 800 && myMass > 800)
             {
-                AikillSCoore(collision.gameObject, 40);
+                AiKillScore(collision.gameObject, 40);
             }
-            else if (AiMASS > 800 && AiMASS < myMass)
+            else if (rivalMass > 800 && rivalMass < myMass)
             {
-                AikillSCoore(collision.gameObject, 40);
+                AiKillScore(collision.gameObject, 40);
             }
             // Runs on every rival contact, not only when a rival is taken.
             tmpSet.inst.showKill(myKill);
@@ -376,30 +376,30 @@ public class ballControl : MonoBehaviour
     /// Points are queued in tmpMass and drained by increasePoint1B1. The rival is hidden and comes
     /// back after 5 s. accessM4Ai stays false until then.
     /// </summary>
-    private void AikillSCoore(GameObject collision, int Aiki)
+    private void AiKillScore(GameObject rival, int points)
     {
-        tmpMass += Aiki;
+        tmpMass += points;
         myKill++;
-        pos = collision.transform.position;
+        pos = rival.transform.position;
 
         // The burst texture is chosen by the rival's skin index, so AI_Particle_B needs an entry
         // for every skin.
-        Bound_wall.transform.GetChild(3).GetComponent<Renderer>().material.mainTexture = tmpSet.inst.AI_Particle_B[collision.GetComponent<AiBehave>().MySkin_Effect];
+        Bound_wall.transform.GetChild(3).GetComponent<Renderer>().material.mainTexture = tmpSet.inst.AI_Particle_B[rival.GetComponent<AiBehave>().MySkin_Effect];
         Bound_wall.transform.GetChild(3).position = pos;
         Bound_wall.transform.GetChild(3).transform.GetComponent<ParticleSystem>().Play();
         Vibration.Vibrate(100);
 
-        collision.gameObject.SetActive(false);
-        collision.gameObject.GetComponent<AiBehave>().ShadowA.SetActive(false);
-        collision.gameObject.GetComponent<AiBehave>().MyCrown.SetActive(false);
-        StartCoroutine(RespawnAIs(collision.gameObject, 5));
+        rival.SetActive(false);
+        rival.GetComponent<AiBehave>().ShadowA.SetActive(false);
+        rival.GetComponent<AiBehave>().MyCrown.SetActive(false);
+        StartCoroutine(RespawnAIs(rival, 5));
         tmpSet.inst.accessM4Ai = false;
-        collectPoint(Aiki);
+        collectPoint(points);
     }
 
 
     /// <summary>
-    /// The shadow and crown are restored along with the rival, because AikillSCoore hid them
+    /// The shadow and crown are restored along with the rival, because AiKillScore hid them
     /// separately.
     /// </summary>
     private IEnumerator RespawnAIs(GameObject go, float t)
@@ -407,7 +407,7 @@ public class ballControl : MonoBehaviour
         yield return new WaitForSeconds(t);
         go.SetActive(true);
         go.GetComponent<AiBehave>().ShadowA.gameObject.SetActive(true);
-        go.gameObject.GetComponent<AiBehave>().MyCrown.SetActive(true);
+        go.GetComponent<AiBehave>().MyCrown.SetActive(true);
         tmpSet.inst.accessM4Ai = true;
 
     }
@@ -568,7 +568,7 @@ public class ballControl : MonoBehaviour
                     {
                         particleCodeN(other.gameObject, 0);
                     }
-                    startNstopVibE(30);
+                    VibrateIfOn(30);
                     collectPoint(BallMass);
                 }
                 else if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0.5f)
@@ -584,35 +584,35 @@ public class ballControl : MonoBehaviour
 
                         particleCodeNW(other.gameObject, 8);
                     }
-                    startNstopVibE(30);
+                    VibrateIfOn(30);
                     collectPoint(BallMass);
                 }
                 else if (BallMass == 1 && pipeMass == 1.7f)
                 {
 
                     particleCodeN(other.gameObject, 1);
-                    startNstopVibE(30);
+                    VibrateIfOn(30);
                     collectPoint(BallMass);
 
                 }
                 else if (BallMass == 1 && pipeMass == 1.8f)
                 {
                     particleCodeN(other.gameObject, 2);
-                    startNstopVibE(40);
+                    VibrateIfOn(40);
                     collectPoint(BallMass);
 
                 }
                 else if (BallMass == 1 && pipeMass == 1.9f)
                 {
                     particleCodeN(other.gameObject, 3);
-                    startNstopVibE(40);
+                    VibrateIfOn(40);
                     collectPoint(BallMass);
 
                 }
                 else if (BallMass == 1 && pipeMass == 1f && other.gameObject.GetComponent<objectScript>().CarUnqNo == 21)
                 {
                     particleCodeN(other.gameObject, 13);
-                    startNstopVibE(30);
+                    VibrateIfOn(30);
                     collectPoint(BallMass);
 
                 }
@@ -632,7 +632,7 @@ public class ballControl : MonoBehaviour
                     {
                         particleCodeN(other.gameObject, 4);
 
-                        startNstopVibE(40);
+                        VibrateIfOn(40);
                         collectPoint(BallMass);
 
                     }
@@ -657,7 +657,7 @@ public class ballControl : MonoBehaviour
 
 
 
-                        startNstopVibE(30);
+                        VibrateIfOn(30);
                         collectPoint(BallMass);
                     }
                     else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.5f)
@@ -665,7 +665,7 @@ public class ballControl : MonoBehaviour
                         wallParti.transform.GetChild(0).transform.position = other.transform.position;
                         wallParti.transform.GetChild(0).transform.GetComponent<ParticleSystem>().Play();
                         other.gameObject.SetActive(false);
-                        startNstopVibE(30);
+                        VibrateIfOn(30);
                         collectPoint(BallMass);
                     }
                     PlayerPrefs.SetInt("Dest30It", PlayerPrefs.GetInt("Dest30It") + 1);
@@ -690,7 +690,7 @@ public class ballControl : MonoBehaviour
                         {
                             particleCodeN(other.gameObject, 0);
                         }
-                        startNstopVibE(10);
+                        VibrateIfOn(10);
                         collectPoint(BallMass);
                     }
                     else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.5f)
@@ -703,7 +703,7 @@ public class ballControl : MonoBehaviour
                         PlayerPrefs.SetInt("carDest", PlayerPrefs.GetInt("carDest") + 1);
                         other.transform.gameObject.SetActive(false);
                         cars.Enqueue(other.transform.gameObject);
-                        startNstopVibE(30);
+                        VibrateIfOn(30);
                         collectPoint(BallMass);
                         // The crushed car is queued and reappears after 3 s through CarStart, which
                         // takes the cars back in the order they were crushed.
@@ -712,7 +712,7 @@ public class ballControl : MonoBehaviour
                     else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.6f)
                     {
                         other.gameObject.GetComponentInChildren<Grenade>().Explode(other.gameObject, transform.gameObject, BallMass);
-                        startNstopVibE(10);
+                        VibrateIfOn(10);
                         collectPoint(BallMass);
                     }
                     PlayerPrefs.SetInt("Dest30It", PlayerPrefs.GetInt("Dest30It") + 1);
@@ -728,17 +728,17 @@ public class ballControl : MonoBehaviour
     /// Does nothing while accessModifier is off. Structures with BallMass above 4 also count toward
     /// the house counter.
     /// </summary>
-    private void BlastOfObj(int ballMs, GameObject otherT)
+    private void BlastOfObj(int mass, GameObject target)
     {
         if (tmpSet.inst.accessModifier)
         {
-            tmpMass += ballMs;
+            tmpMass += mass;
             PlayerPrefs.SetInt("Dest30It", PlayerPrefs.GetInt("Dest30It") + 1);
-            if (ballMs > 4)
+            if (mass > 4)
                 PlayerPrefs.SetInt("Hou50", PlayerPrefs.GetInt("Hou50") + 1);
-            otherT.gameObject.GetComponentInChildren<Grenade>().Explode(otherT.gameObject, transform.gameObject, ballMs);
-            startNstopVibE(60);
-            collectPoint(ballMs);
+            target.GetComponentInChildren<Grenade>().Explode(target, transform.gameObject, mass);
+            VibrateIfOn(60);
+            collectPoint(mass);
         }
     }
 
@@ -746,13 +746,13 @@ public class ballControl : MonoBehaviour
 
     #region destroyMaterialAssigner
     //toggle Vibration
-    private void startNstopVibE(int miliS)
+    private void VibrateIfOn(int milliseconds)
     {
         // A saved vibE of 1 means vibration is turned off. Rival kills and wall hits call
         // Vibration directly and ignore this setting.
         if (PlayerPrefs.GetInt("vibE") != 1)
         {
-            Vibration.Vibrate(miliS);
+            Vibration.Vibrate(milliseconds);
         }
     }
 
@@ -772,12 +772,12 @@ public class ballControl : MonoBehaviour
         other.gameObject.SetActive(false);
     }
 
-    public void EnterTransExit(GameObject other, Material Any)
+    public void EnterTransExit(GameObject other, Material material)
     {
         MeshRenderer[] childrenMesh = other.GetComponentsInChildren<MeshRenderer>();
         for (int i = 0; i < childrenMesh.Length; i++)
         {
-            childrenMesh[i].material = Any;
+            childrenMesh[i].material = material;
         }
     }
 
@@ -923,9 +923,9 @@ public class ballControl : MonoBehaviour
 
     /// <summary>
     /// ObjDiff is incremented before incrLocSc runs, so incrLocSc receives the new stage and
-    /// compares against sT - 1.
+    /// compares against step - 1.
     /// </summary>
-    public void BallANDC(float CValue, int Mass)
+    public void BallANDC(float fieldOfView, int mass)
     {
         ObjDiff++;
         if (sState)
@@ -934,51 +934,51 @@ public class ballControl : MonoBehaviour
             speed = 20f;
         }
         else { changeInSpeed = changeInSpeed + 0.5f; }
-        changedValue = CValue;
-        incrLocSc(Mass, ObjDiff, this.transform.gameObject);
+        targetFieldOfView = fieldOfView;
+        incrLocSc(mass, ObjDiff, this.transform.gameObject);
 
     }
 
     //IncreaseBallScale
-    public void incrLocSc(int ms, int sT, GameObject anyPly)
+    public void incrLocSc(int mass, int step, GameObject ball)
     {
-        // The stage index here is one behind sT. For example, mass 240 entering with ObjDiff 2
-        // arrives as sT 3, so sT - 1 is 2, the ball grows by 11 and the shadow by 2.4.
-        if ((ms >= 80 && (sT - 1) == 0) || (ms >= 160 && (sT - 1) == 1))
+        // The stage index here is one behind step. For example, mass 240 entering with ObjDiff 2
+        // arrives as step 3, so step - 1 is 2, the ball grows by 11 and the shadow by 2.4.
+        if ((mass >= 80 && (step - 1) == 0) || (mass >= 160 && (step - 1) == 1))
         {
             ShadowSizeP = 0.8f;
-            incrBallScale(4, anyPly);
+            incrBallScale(4, ball);
 
         }
-        else if ((ms >= 240 && (sT - 1) == 2))
+        else if ((mass >= 240 && (step - 1) == 2))
         {
             ShadowSizeP = 2.4f;
-            incrBallScale(11, anyPly);
+            incrBallScale(11, ball);
 
         }
 
-        else if (((ms >= 320 && (sT - 1) == 3)) || (ms >= 400 && (sT - 1) == 4))
+        else if (((mass >= 320 && (step - 1) == 3)) || (mass >= 400 && (step - 1) == 4))
         {
             ShadowSizeP = 1.8f;
-            incrBallScale(8.5f, anyPly);
+            incrBallScale(8.5f, ball);
 
         }
 
-        else if ((ms >= 550 && (sT - 1) == 5) || (((ms >= 675 && (sT - 1) == 6)) || (ms >= 850 && (sT - 1) == 7)))
+        else if ((mass >= 550 && (step - 1) == 5) || (((mass >= 675 && (step - 1) == 6)) || (mass >= 850 && (step - 1) == 7)))
         {
             ShadowSizeP = 1.5f;
             // Only the final stage at 850 adds 7; the 550 and 675 stages add 5.
-            if (ms >= 850)
-                incrBallScale(7f, anyPly);
+            if (mass >= 850)
+                incrBallScale(7f, ball);
             else
-                incrBallScale(5, anyPly);
+                incrBallScale(5, ball);
         }
     }
 
 
-    public void incrBallScale(float size, GameObject plyR)
+    public void incrBallScale(float size, GameObject ball)
     {
-        if (plyR.tag != "AiB")
+        if (ball.tag != "AiB")
         {
 
             if (myMass < 850)
@@ -999,7 +999,7 @@ public class ballControl : MonoBehaviour
 
             // The target is built from the scale the ball has right now, which may still be
             // mid-lerp, plus the step size on every axis.
-            ballLocScale = plyR.transform.localScale;
+            ballLocScale = ball.transform.localScale;
             ballLocScale = new Vector3(ballLocScale.x + size, ballLocScale.y + size, ballLocScale.z + size);
             Vector3 shadowTmp = playerShadow.transform.localScale;
 
@@ -1014,17 +1014,17 @@ public class ballControl : MonoBehaviour
         }
         else
         {
-            aiLocScale = plyR.transform.localScale;
+            aiLocScale = ball.transform.localScale;
             aiLocScale.x += size;
             aiLocScale.y += size;
             aiLocScale.z += size;
-            plyR.transform.localScale = aiLocScale;
+            ball.transform.localScale = aiLocScale;
         }
     }
 
     /// <summary>
     /// Enlarges Bound_wall children 0, 1 and 2 in turn, one per size-up, and then stops at 3. Child
-    /// 3 is used for the rival-ball burst in AikillSCoore and is never scaled here.
+    /// 3 is used for the rival-ball burst in AiKillScore and is never scaled here.
     /// </summary>
     public void incrParticleSize()
     {
