@@ -45,7 +45,7 @@ public class AiBehave : MonoBehaviour
 
     Rigidbody rb;
     int BallMass;
-    float pipeMass;
+    float metal;
     bool CamareStatus;
     public Rect rect;
     public Texture main;
@@ -469,7 +469,7 @@ public class AiBehave : MonoBehaviour
                 else
                 {
                     BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                    pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                    metal = other.gameObject.GetComponent<objectScript>().metal;
 
                     // Below 320 no heavy object can be broken; it only becomes see-through while
                     // the ball overlaps it.
@@ -480,35 +480,35 @@ public class AiBehave : MonoBehaviour
                             ballControl.insta.EnterTransExit(other.gameObject, Trans_Manual);
                         }
                     }
-                    else if (AiMass >= 320 && ((BallMass == 4 || BallMass == 6) && pipeMass == 3f))
+                    else if (AiMass >= 320 && ((BallMass == 4 || BallMass == 6) && metal == 3f))
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 400 && ((BallMass == 5 || BallMass == 6 || BallMass == 8) && pipeMass == 4f))
+                    else if (AiMass >= 400 && ((BallMass == 5 || BallMass == 6 || BallMass == 8) && metal == 4f))
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 450 && BallMass == 9 && pipeMass == 5f)
+                    else if (AiMass >= 450 && BallMass == 9 && metal == 5f)
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 550 && (BallMass == 7 && pipeMass == 4f))
+                    else if (AiMass >= 550 && (BallMass == 7 && metal == 4f))
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 600 && ((BallMass == 10 || BallMass == 12) && (pipeMass == 5f || pipeMass == 5.5f)))
+                    else if (AiMass >= 600 && ((BallMass == 10 || BallMass == 12) && (metal == 5f || metal == 5.5f)))
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 450 && (BallMass >= 11 && BallMass <= 13) && pipeMass == 6f)
+                    else if (AiMass >= 450 && (BallMass >= 11 && BallMass <= 13) && metal == 6f)
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if ((AiMass >= 650 || AiMass >= 350) && (BallMass >= 11 && BallMass <= 14) && pipeMass == 7f)
+                    else if ((AiMass >= 650 || AiMass >= 350) && (BallMass >= 11 && BallMass <= 14) && metal == 7f)
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
-                    else if (AiMass >= 800 && BallMass == 15 && pipeMass == 7f)
+                    else if (AiMass >= 800 && BallMass == 15 && metal == 7f)
                     {
                         BlastCodeNAI(other.gameObject, BallMass);
                     }
@@ -534,7 +534,7 @@ public class AiBehave : MonoBehaviour
             else if (other.gameObject.tag.Equals("SmI") && other.gameObject.GetComponent<objectScript>().BallMass >= 0 && other.gameObject.GetComponent<objectScript>().BallMass <= 1)
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 // The "BonusAi" pref is added to tmpMassI but not to tmpAiMass, so it raises that
                 // total without raising the mass the ball grows by.
                 tmpMassI += other.gameObject.GetComponent<objectScript>().BallMass;
@@ -552,7 +552,7 @@ public class AiBehave : MonoBehaviour
                 filterC.Remove(other.gameObject);
                 if (ShadowA.GetComponent<followTo>().MatStatus)
                 {
-                    if (other.gameObject.tag.Equals("SmI") && BallMass == 1 && (pipeMass == 0))
+                    if (other.gameObject.tag.Equals("SmI") && BallMass == 1 && (metal == 0))
                     {
                         if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 27)
                         {
@@ -599,7 +599,7 @@ public class AiBehave : MonoBehaviour
                             ballControl.insta.particleCodeN(other.gameObject, 0);
                         }
                     }
-                    else if (other.gameObject.tag.Equals("SmI") && BallMass == 1 && pipeMass == 0.5f)
+                    else if (other.gameObject.tag.Equals("SmI") && BallMass == 1 && metal == 0.5f)
                     {
                         if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 41)
                         {
@@ -610,19 +610,19 @@ public class AiBehave : MonoBehaviour
                             ballControl.insta.particleCodeNW(other.gameObject, 8);
                         }
                     }
-                    else if (BallMass == 1 && pipeMass == 1.7f)
+                    else if (BallMass == 1 && metal == 1.7f)
                     {
                         ballControl.insta.particleCodeN(other.gameObject, 1);
                     }
-                    else if (BallMass == 1 && pipeMass == 1.8f)
+                    else if (BallMass == 1 && metal == 1.8f)
                     {
                         ballControl.insta.particleCodeN(other.gameObject, 2);
                     }
-                    else if (BallMass == 1 && pipeMass == 1.9f)
+                    else if (BallMass == 1 && metal == 1.9f)
                     {
                         ballControl.insta.particleCodeN(other.gameObject, 3);
                     }
-                    else if (BallMass == 1 && (pipeMass == 1f && other.gameObject.GetComponent<objectScript>().CarUnqNo == 21))
+                    else if (BallMass == 1 && (metal == 1f && other.gameObject.GetComponent<objectScript>().CarUnqNo == 21))
                     {
                         ballControl.insta.particleCodeN(other.gameObject, 13);
                     }
@@ -631,7 +631,7 @@ public class AiBehave : MonoBehaviour
             else if (other.gameObject.tag.Equals("SmI") && other.gameObject.GetComponent<objectScript>().BallMass == 2)
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 // Mass 2 objects are eaten only once AiMass is over 60, and mass 3 objects once it
                 // is over 120; smaller balls bump into them without scoring.
                 if (AiMass > 60)
@@ -650,11 +650,11 @@ public class AiBehave : MonoBehaviour
                     filterC.Remove(other.gameObject);
                     if (ShadowA.GetComponent<followTo>().MatStatus)
                     {
-                        if (pipeMass == 1.6f)
+                        if (metal == 1.6f)
                         {
                             ballControl.insta.particleCodeN(other.gameObject, 4);
                         }
-                        else if (BallMass == 2 && pipeMass == 1f)
+                        else if (BallMass == 2 && metal == 1f)
                         {
                             if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 22)
                             {
@@ -674,7 +674,7 @@ public class AiBehave : MonoBehaviour
                             }
                         }
 
-                        else if (BallMass == 2 && pipeMass == 1.5f)
+                        else if (BallMass == 2 && metal == 1.5f)
                         {
                             wallParti.transform.GetChild(0).transform.position = other.transform.position;
                             wallParti.transform.GetChild(0).transform.GetComponent<ParticleSystem>().Play();
@@ -686,7 +686,7 @@ public class AiBehave : MonoBehaviour
             else if (other.gameObject.tag.Equals("SmI") && other.gameObject.GetComponent<objectScript>().BallMass == 3)
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 if (AiMass > 120)
                 {
                     tmpMassI += other.gameObject.GetComponent<objectScript>().BallMass;
@@ -702,7 +702,7 @@ public class AiBehave : MonoBehaviour
                     filterC.Remove(other.gameObject);
                     if (ShadowA.GetComponent<followTo>().MatStatus)
                     {
-                        if (pipeMass == 2f)
+                        if (metal == 2f)
                         {
                             if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 26)
                             {
@@ -713,7 +713,7 @@ public class AiBehave : MonoBehaviour
                                 ballControl.insta.particleCodeN(other.gameObject, 0);
                             }
                         }
-                        else if (pipeMass == 2.5f)
+                        else if (metal == 2.5f)
                         {
                             // CarUnqNo starts at 1 and carParti children start at 0, hence the
                             // minus one: car 5 uses child 4.
@@ -727,14 +727,14 @@ public class AiBehave : MonoBehaviour
                             // stored position three seconds later, each eaten car in its turn.
                             Invoke("CarStart",3);
                         }
-                        else if (pipeMass == 2.6f)
+                        else if (metal == 2.6f)
                         {
                             other.gameObject.GetComponentInChildren<Grenade>().Explode(other.gameObject, this.gameObject, BallMass);
                         }
                         else
                         {
                             other.gameObject.SetActive(false);
-                            if(pipeMass == 2.5f)
+                            if(metal == 2.5f)
                             {
                                 cars.Enqueue(other.transform.gameObject);
                                 Invoke("CarStart",3);

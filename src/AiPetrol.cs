@@ -34,7 +34,7 @@ public class AiPetrol : MonoBehaviour
     Vector3 pos;
     Rigidbody rb;
     int BallMass;
-    float pipeMass;
+    float metal;
 
     private void Awake()
     {
@@ -96,7 +96,7 @@ public class AiPetrol : MonoBehaviour
         {
             
             BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-            pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+            metal = other.gameObject.GetComponent<objectScript>().metal;
 
             // Below 44 the opponent cannot absorb anything of mass 4 or more; it only turns
             // see-through.
@@ -104,7 +104,7 @@ public class AiPetrol : MonoBehaviour
             {
                 ballControl.insta.EnterTransExit(other.gameObject, Trans_Manual);
             }
-            else if (AiMass >= 44 && BallMass == 4 && pipeMass == 3f || AiMass >= 60 && (BallMass == 5 || BallMass == 6 || BallMass == 8) && pipeMass == 4f || AiMass >= 180 && BallMass == 9 && pipeMass == 5f || AiMass >= 120 && BallMass == 7 && pipeMass == 4f || AiMass >= 200 && (BallMass == 10 || BallMass == 12) && (pipeMass == 5f || pipeMass == 5.5f) || (AiMass >= 220 || AiMass >= 350) && ((BallMass >= 11 && BallMass <= 14)) && (pipeMass == 6f || pipeMass == 7f) || AiMass >= 600 && BallMass == 15 && pipeMass == 7f)
+            else if (AiMass >= 44 && BallMass == 4 && metal == 3f || AiMass >= 60 && (BallMass == 5 || BallMass == 6 || BallMass == 8) && metal == 4f || AiMass >= 180 && BallMass == 9 && metal == 5f || AiMass >= 120 && BallMass == 7 && metal == 4f || AiMass >= 200 && (BallMass == 10 || BallMass == 12) && (metal == 5f || metal == 5.5f) || (AiMass >= 220 || AiMass >= 350) && ((BallMass >= 11 && BallMass <= 14)) && (metal == 6f || metal == 7f) || AiMass >= 600 && BallMass == 15 && metal == 7f)
             {
                 // && binds tighter than ||, so each clause pairs a minimum AiMass with an exact
                 // BallMass and metal pair. For example, AiMass 60 absorbs BallMass 5 with metal 4.
@@ -125,13 +125,13 @@ public class AiPetrol : MonoBehaviour
         else if (other.gameObject.tag == "SmI" && other.gameObject.GetComponent<objectScript>().BallMass >= 0 && other.gameObject.GetComponent<objectScript>().BallMass <= 3)
         {
             BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-            pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+            metal = other.gameObject.GetComponent<objectScript>().metal;
 
             // Mass 0 to 3 is always added, even when no branch below matches. A pair that is not
             // listed leaves the object active.
             AiMass += other.gameObject.GetComponent<objectScript>().BallMass;
 
-            if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0f)
+            if (other.gameObject.tag == "SmI" && BallMass == 1 && metal == 0f)
             {
                 // A Grenade on the object itself takes priority over its CarUnqNo.
                 if(other.gameObject.GetComponent<Grenade>() != null)
@@ -167,7 +167,7 @@ public class AiPetrol : MonoBehaviour
                     ballControl.insta.particleCodeN(other.gameObject, 0);
                 }
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0.5f)
+            else if (other.gameObject.tag == "SmI" && BallMass == 1 && metal == 0.5f)
             {
                 // Rotates world up toward the position vector measured from the world origin, not
                 // toward a surface normal.
@@ -181,29 +181,29 @@ public class AiPetrol : MonoBehaviour
                  // The effect goes back to the pool after 5 seconds. The object stays hidden.
                  PathologicalGames.PoolManager.Pools["Particle"].Despawn(particle[4].transform, 5f);
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.6f)
+            else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.6f)
             {
                  ballControl.insta.particleCodeN(other.gameObject, 4);
             }
-            else if ((other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 1.7f) || (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.7f) || (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.8f) || (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.9f))
+            else if ((other.gameObject.tag == "SmI" && BallMass == 1 && metal == 1.7f) || (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.7f) || (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.8f) || (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.9f))
             {
                  // Metal 1.7 uses effect 1 for both mass 1 and mass 2.
-                 if (other.gameObject.tag == "SmI" && (BallMass == 1 || BallMass == 2) && pipeMass == 1.7f)
+                 if (other.gameObject.tag == "SmI" && (BallMass == 1 || BallMass == 2) && metal == 1.7f)
                 {
                     ballControl.insta.particleCodeN(other.gameObject, 1);
                 }
-                 else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.8f)
+                 else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.8f)
                 {
                     ballControl.insta.particleCodeN(other.gameObject, 2);
                 }
-                 else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.9f)
+                 else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.9f)
                 {
                     ballControl.insta.particleCodeN(other.gameObject, 3);
                 }
 
 
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1)
+            else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1)
             {
                 if(other.gameObject.GetComponent<objectScript>().CarUnqNo == 22)
                 {
@@ -226,7 +226,7 @@ public class AiPetrol : MonoBehaviour
                     ballControl.insta.particleCodeN(other.gameObject, 0);
                 }
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.5f)
+            else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.5f)
             {
                 // There is one shared wall effect, so a second hit moves it and restarts it.
                 wallParti.transform.GetChild(0).transform.position = other.transform.GetChild(0).position;
@@ -234,7 +234,7 @@ public class AiPetrol : MonoBehaviour
                 other.gameObject.SetActive(false);
             }
            
-           else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2f)
+           else if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2f)
             {
                 if(other.gameObject.GetComponent<objectScript>().CarUnqNo == 26)
                 {
@@ -245,7 +245,7 @@ public class AiPetrol : MonoBehaviour
                     ballControl.insta.particleCodeN(other.gameObject, 0);
                 }
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.5f)
+            else if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2.5f)
             {
                 // CarUnqNo is 1-based. It must be from 1 to the number of children of carParti, or
                 // GetChild throws.
@@ -259,7 +259,7 @@ public class AiPetrol : MonoBehaviour
                 // absorbed.
                 Invoke("CarStart", 3f);
             }
-            else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.6f)
+            else if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2.6f)
             {
                 // The Grenade must be on the object or one of its children.
                 other.gameObject.GetComponentInChildren<Grenade>().Explode(other.gameObject, gameObject, BallMass);

@@ -50,7 +50,7 @@ public class ballControl : MonoBehaviour
     public int myMass, tmpMass, myKill;
     private int ObjDiff, BallMass, partSc;
     public int camNO;
-    private float pipeMass, ShadowSizeP;
+    private float metal, ShadowSizeP;
     private int rivalMass;
 
     //AiBallsPos
@@ -433,7 +433,7 @@ public class ballControl : MonoBehaviour
             else
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 // At 320 and above, each structure needs both a minimum player mass and an exact
                 // metal value. A structure that matches no pair stays intact and is only made
                 // see-through.
@@ -441,17 +441,17 @@ public class ballControl : MonoBehaviour
                 {
                     EnterTransExit(other.gameObject, Trans_Manual);
                 }
-                else if (myMass >= 320 && (((BallMass == 4) || (BallMass == 6)) && (pipeMass == 3.0f)))
+                else if (myMass >= 320 && (((BallMass == 4) || (BallMass == 6)) && (metal == 3.0f)))
                 {
                     BlastOfObj(BallMass, other.gameObject);
 
                 }
-                else if (myMass >= 400 && ((BallMass == 5 || BallMass == 6 || BallMass == 8) && (pipeMass == 4)))
+                else if (myMass >= 400 && ((BallMass == 5 || BallMass == 6 || BallMass == 8) && (metal == 4)))
                 {
                     BlastOfObj(BallMass, other.gameObject);
 
                 }
-                else if (myMass >= 450 && (BallMass == 7) && (pipeMass == 4))
+                else if (myMass >= 450 && (BallMass == 7) && (metal == 4))
                 {
                     // Counts one specific item, CarUnqNo 43, toward a saved counter before it is
                     // destroyed.
@@ -459,25 +459,25 @@ public class ballControl : MonoBehaviour
                     BlastOfObj(BallMass, other.gameObject);
 
                 }
-                else if (myMass >= 550 && (BallMass == 9) && (pipeMass == 5))
+                else if (myMass >= 550 && (BallMass == 9) && (metal == 5))
                 {
                     BlastOfObj(BallMass, other.gameObject);
 
                 }
-                else if (myMass >= 600 && ((BallMass == 10 || BallMass == 12) && (pipeMass == 5.0f || pipeMass == 5.5f)))
+                else if (myMass >= 600 && ((BallMass == 10 || BallMass == 12) && (metal == 5.0f || metal == 5.5f)))
                 {
                     BlastOfObj(BallMass, other.gameObject);
                 }
-                else if (myMass >= 450 && ((BallMass >= 11 && BallMass <= 13) && pipeMass == 6))
+                else if (myMass >= 450 && ((BallMass >= 11 && BallMass <= 13) && metal == 6))
                 {
                     BlastOfObj(BallMass, other.gameObject);
 
                 }
-                else if ((myMass >= 650 || myMass >= 680) && ((BallMass >= 11 && BallMass <= 14) && pipeMass == 7))
+                else if ((myMass >= 650 || myMass >= 680) && ((BallMass >= 11 && BallMass <= 14) && metal == 7))
                 {
                     BlastOfObj(BallMass, other.gameObject);
                 }
-                else if (myMass >= 800 && (BallMass == 15) && (pipeMass == 7))
+                else if (myMass >= 800 && (BallMass == 15) && (metal == 7))
                 {
                     BlastOfObj(BallMass, other.gameObject);
 
@@ -497,12 +497,12 @@ public class ballControl : MonoBehaviour
             if ((other.gameObject.tag == "SmI") && ((other.gameObject.GetComponent<objectScript>().BallMass >= 0) && (other.gameObject.GetComponent<objectScript>().BallMass <= 1)))
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 tmpMass += BallMass;
                 firstColl = true;
                 // Within this tier, metal and CarUnqNo select which wallParti or Bound_wall
                 // particle child plays. Each chosen child index must exist under that parent.
-                if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0)
+                if (other.gameObject.tag == "SmI" && BallMass == 1 && metal == 0)
                 {
                     if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 27)
                     {
@@ -571,7 +571,7 @@ public class ballControl : MonoBehaviour
                     VibrateIfOn(30);
                     collectPoint(BallMass);
                 }
-                else if (other.gameObject.tag == "SmI" && BallMass == 1 && pipeMass == 0.5f)
+                else if (other.gameObject.tag == "SmI" && BallMass == 1 && metal == 0.5f)
                 {
                     if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 41)
                     {
@@ -587,7 +587,7 @@ public class ballControl : MonoBehaviour
                     VibrateIfOn(30);
                     collectPoint(BallMass);
                 }
-                else if (BallMass == 1 && pipeMass == 1.7f)
+                else if (BallMass == 1 && metal == 1.7f)
                 {
 
                     particleCodeN(other.gameObject, 1);
@@ -595,21 +595,21 @@ public class ballControl : MonoBehaviour
                     collectPoint(BallMass);
 
                 }
-                else if (BallMass == 1 && pipeMass == 1.8f)
+                else if (BallMass == 1 && metal == 1.8f)
                 {
                     particleCodeN(other.gameObject, 2);
                     VibrateIfOn(40);
                     collectPoint(BallMass);
 
                 }
-                else if (BallMass == 1 && pipeMass == 1.9f)
+                else if (BallMass == 1 && metal == 1.9f)
                 {
                     particleCodeN(other.gameObject, 3);
                     VibrateIfOn(40);
                     collectPoint(BallMass);
 
                 }
-                else if (BallMass == 1 && pipeMass == 1f && other.gameObject.GetComponent<objectScript>().CarUnqNo == 21)
+                else if (BallMass == 1 && metal == 1f && other.gameObject.GetComponent<objectScript>().CarUnqNo == 21)
                 {
                     particleCodeN(other.gameObject, 13);
                     VibrateIfOn(30);
@@ -624,11 +624,11 @@ public class ballControl : MonoBehaviour
             else if (other.gameObject.tag == "SmI" && other.gameObject.GetComponent<objectScript>().BallMass == 2)
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 if (myMass > 80)
                 {
                     tmpMass += BallMass;
-                    if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.6f)
+                    if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.6f)
                     {
                         particleCodeN(other.gameObject, 4);
 
@@ -636,7 +636,7 @@ public class ballControl : MonoBehaviour
                         collectPoint(BallMass);
 
                     }
-                    else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.0f)
+                    else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.0f)
                     {
                         if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 22)
                         {
@@ -660,7 +660,7 @@ public class ballControl : MonoBehaviour
                         VibrateIfOn(30);
                         collectPoint(BallMass);
                     }
-                    else if (other.gameObject.tag == "SmI" && BallMass == 2 && pipeMass == 1.5f)
+                    else if (other.gameObject.tag == "SmI" && BallMass == 2 && metal == 1.5f)
                     {
                         wallParti.transform.GetChild(0).transform.position = other.transform.position;
                         wallParti.transform.GetChild(0).transform.GetComponent<ParticleSystem>().Play();
@@ -676,11 +676,11 @@ public class ballControl : MonoBehaviour
             else if (other.gameObject.tag == "SmI" && other.gameObject.GetComponent<objectScript>().BallMass == 3)
             {
                 BallMass = other.gameObject.GetComponent<objectScript>().BallMass;
-                pipeMass = other.gameObject.GetComponent<objectScript>().metal;
+                metal = other.gameObject.GetComponent<objectScript>().metal;
                 if (myMass > 180)
                 {
                     tmpMass += BallMass;
-                    if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2)
+                    if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2)
                     {
                         if (other.gameObject.GetComponent<objectScript>().CarUnqNo == 26)
                         {
@@ -693,7 +693,7 @@ public class ballControl : MonoBehaviour
                         VibrateIfOn(10);
                         collectPoint(BallMass);
                     }
-                    else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.5f)
+                    else if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2.5f)
                     {
                         // CarUnqNo is 1-based, and the particle child index is 0-based.
                         carUID = other.transform.GetComponent<objectScript>().CarUnqNo - 1;
@@ -709,7 +709,7 @@ public class ballControl : MonoBehaviour
                         // takes the cars back in the order they were crushed.
                         Invoke("CarStart", 3);
                     }
-                    else if (other.gameObject.tag == "SmI" && BallMass == 3 && pipeMass == 2.6f)
+                    else if (other.gameObject.tag == "SmI" && BallMass == 3 && metal == 2.6f)
                     {
                         other.gameObject.GetComponentInChildren<Grenade>().Explode(other.gameObject, transform.gameObject, BallMass);
                         VibrateIfOn(10);
