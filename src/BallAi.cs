@@ -60,32 +60,32 @@ public class BallAi : MonoBehaviour
     /// <summary>
     /// Choice 1 takes path10, 2 takes path4 and 3 takes path3; any other number does nothing.
     /// </summary>
-    public void SelectYourPath(int nuOpa, ref Transform[] changWay)
+    public void SelectYourPath(int choice, ref Transform[] route)
     {
-        if (nuOpa == 1)
+        if (choice == 1)
         {
-            changWay = new Transform[path10.Length];
+            route = new Transform[path10.Length];
             for (int i = 0; i < path10.Length; i++)
             {
                 // The new array copies the Transform references, not the Transforms themselves.
-                changWay[i] = path10[i];
+                route[i] = path10[i];
             }
         }
     
-        else if (nuOpa == 2)
+        else if (choice == 2)
         {
-            changWay = new Transform[path4.Length];
+            route = new Transform[path4.Length];
             for (int i = 0; i < path4.Length; i++)
             {
-                changWay[i] = path4[i];
+                route[i] = path4[i];
             }
         }
-        else if (nuOpa == 3)
+        else if (choice == 3)
         {
-            changWay = new Transform[path3.Length];
+            route = new Transform[path3.Length];
             for (int i = 0; i < path3.Length; i++)
             {
-                changWay[i] = path3[i];
+                route[i] = path3[i];
             }
         }
     }
@@ -93,31 +93,31 @@ public class BallAi : MonoBehaviour
     /// <summary>
     /// Same as SelectYourPath except that choice 3 takes path11 instead of path3.
     /// </summary>
-    public void SelectYourPath2(int nuOpa, ref Transform[] changWay)
+    public void SelectYourPath2(int choice, ref Transform[] route)
     {
-        if (nuOpa == 1)
+        if (choice == 1)
         {
-            changWay = new Transform[path10.Length];
+            route = new Transform[path10.Length];
             for (int i = 0; i < path10.Length; i++)
             {
-                changWay[i] = path10[i];
+                route[i] = path10[i];
             }
         }
 
-        else if (nuOpa == 2)
+        else if (choice == 2)
         {
-            changWay = new Transform[path4.Length];
+            route = new Transform[path4.Length];
             for (int i = 0; i < path4.Length; i++)
             {
-                changWay[i] = path4[i];
+                route[i] = path4[i];
             }
         }
-        else if (nuOpa == 3)
+        else if (choice == 3)
         {
-            changWay = new Transform[path11.Length];
+            route = new Transform[path11.Length];
             for (int i = 0; i < path11.Length; i++)
             {
-                changWay[i] = path11[i];
+                route[i] = path11[i];
             }
         }
     }

@@ -67,7 +67,7 @@ public class tmpSet : MonoBehaviour
     public int[] YourXPIS,RankUP_Target_val;
     public bool AiLevelUP;
     public int AchievedXP;
-    int myRanK_Loc, Fill_RK;
+    int rankLevel, Fill_RK;
     public GameObject Alert_RankUp, Alert_SkinUnlock;
     public RawImage AlertBackGround, AlertBox, RankUPImg, SkinUnlock, BallIcoSkin;
     public GameObject RateUsFull;
@@ -165,7 +165,7 @@ public class tmpSet : MonoBehaviour
         }
         RateUSIF14();
         CheckDailySkin();
-        CheckWhicUL();
+        CheckWhichUnlocked();
         SetYourXP_S();
         chooseName = new int[Ai.Length];
         InvokeRepeating("ScoreGet", 1f, 0.01f);
@@ -257,10 +257,10 @@ public class tmpSet : MonoBehaviour
         {
             // The player is outside the top three: all three medal highlights are cleared and the
             // player's own row shows the actual place, counted from 1.
-            for (int iii = 0; iii < 3; iii++)
+            for (int i = 0; i < 3; i++)
             {
-                ig1[iii].enabled = false;
-                bg1[iii].enabled = true;
+                ig1[i].enabled = false;
+                bg1[i].enabled = true;
             }
             for (int i = 0; i < ScoreData.Count; i++)
             {
@@ -552,7 +552,7 @@ public class tmpSet : MonoBehaviour
     public void SetYourXP_S()
     {
 
-        myRanK_Loc = PlayerPrefs.GetInt("MyCurretXP_LVL");
+        rankLevel = PlayerPrefs.GetInt("MyCurretXP_LVL");
         Fill_RK = PlayerPrefs.GetInt("MyXPLvL");
         StartCoroutine(AnimateXP(PlayerPrefs.GetInt("OldXP"), Fill_RK));
 
@@ -570,9 +570,9 @@ public class tmpSet : MonoBehaviour
         PlayerPrefs.SetInt("LastRemainXP", 0);
         // XP beyond the current target carries over. With a target of 100 and XP of 130, 30 is
         // kept for the next rank.
-        if ((PlayerPrefs.GetInt("MyXPLvL") - RankUP_Target_val[myRanK_Loc - 1]) >=0)
+        if ((PlayerPrefs.GetInt("MyXPLvL") - RankUP_Target_val[rankLevel - 1]) >=0)
         {
-            PlayerPrefs.SetInt("LastRemainXP", PlayerPrefs.GetInt("MyXPLvL") - RankUP_Target_val[myRanK_Loc - 1]);
+            PlayerPrefs.SetInt("LastRemainXP", PlayerPrefs.GetInt("MyXPLvL") - RankUP_Target_val[rankLevel - 1]);
         }
         else
         {
@@ -584,9 +584,9 @@ public class tmpSet : MonoBehaviour
         if (PlayerPrefs.GetInt("MyXPLvL") < RankUP_Target_val[PlayerPrefs.GetInt("MyCurretXP_LVL")-1])
         {
             CurrentXP.text = PlayerPrefs.GetInt("MyXPLvL").ToString();
-            PlayerPrefs.SetInt("MyRank_ICN", myRanK_Loc);
-            ChRank.texture = RankUpI[myRanK_Loc - 1];
-            TargetXp.text = RankUP_Target_val[myRanK_Loc - 1].ToString();
+            PlayerPrefs.SetInt("MyRank_ICN", rankLevel);
+            ChRank.texture = RankUpI[rankLevel - 1];
+            TargetXp.text = RankUP_Target_val[rankLevel - 1].ToString();
         }
         else
         {
@@ -602,15 +602,15 @@ public class tmpSet : MonoBehaviour
             }
         }
 
-        // GOO counts rank-up alerts shown in this session; the skin-unlock alert is suppressed
-        // only when GOO is exactly 1.
+        // rankUpAlerts counts rank-up alerts shown in this session; the skin-unlock alert is
+        // suppressed only when rankUpAlerts is exactly 1.
         if (PlayerPrefs.GetInt("alertState") != 0)
         {
-            GOO++;
+            rankUpAlerts++;
             Alert_RankUp.SetActive(true);
         }
         if (PlayerPrefs.GetInt("SkinAltSt") != 0 ) {
-            if (GOO != 1)
+            if (rankUpAlerts != 1)
             {
                 Alert_SkinUnlock.SetActive(true);
             }
@@ -702,7 +702,7 @@ public class tmpSet : MonoBehaviour
     }
     #endregion
     #region "choose name"
-    public void AInameChoser(int i, GameObject playerrr)
+    public void AInameChoser(int i, GameObject aiPlayer)
     {
         // Draws again whenever the name is already taken. chooseName starts as all zeros, so index
         // 0 is treated as taken until its slot is overwritten. There must be more names than bots
@@ -712,11 +712,11 @@ public class tmpSet : MonoBehaviour
         {
             if (chooseName[j] == ranName)
             {
-                AInameChoser(i, playerrr);
+                AInameChoser(i, aiPlayer);
                 return;
             }
         }
-        playerrr.name = AI_Nic_Nm[ranName];
+        aiPlayer.name = AI_Nic_Nm[ranName];
         chooseName[i] = ranName;
     }
     #endregion
@@ -730,7 +730,7 @@ public class tmpSet : MonoBehaviour
         Tips_T.text = Tips_4_Lod[ranTip];
         Invoke("LoadingFill_M", 0.2f);
     }
-    IEnumerator LoadingCANA()
+    IEnumerator LoadingCanvas()
     {
         yield return new WaitForSeconds(1f);
         CanvasController.instant.Loading_Can.SetActive(false);
@@ -739,13 +739,13 @@ public class tmpSet : MonoBehaviour
         CanvasController.instant.playArea_Can.SetActive(true);
         Time_3TX.gameObject.SetActive(true);
 
-        SetPlayerMaterial_3();
+        SetPlayerMaterial();
 
         playAreaCanState = true;
        
     }
 
-    void SetPlayerMaterial_3()
+    void SetPlayerMaterial()
     {
         player.GetComponent<MeshRenderer>().material.mainTexture = All_Ball_Sin_Mat[PlayerPrefs.GetInt("IconSelect")];
 
@@ -782,7 +782,7 @@ public class tmpSet : MonoBehaviour
         }
         else
         {
-            StartCoroutine(LoadingCANA());
+            StartCoroutine(LoadingCanvas());
         }
     }
     public void Start_Ball_Skin_Canvas()
@@ -808,9 +808,9 @@ public class tmpSet : MonoBehaviour
             SettingBtn[1].SetActive(true);
             SettingBtn[2].SetActive(true);
 
-            RequiredConditionS("musiC", 0, 0, 1);
-            RequiredConditionS("sounD", 1, 2, 3);
-            RequiredConditionS("vibE", 2, 4, 5);
+            ShowSettingState("musiC", 0, 0, 1);
+            ShowSettingState("sounD", 1, 2, 3);
+            ShowSettingState("vibE", 2, 4, 5);
 
         }
         else
@@ -821,7 +821,7 @@ public class tmpSet : MonoBehaviour
         }
         locSetting_val++;
     }
-    void RequiredConditionS(string pPrefNm, int btnN, int onI, int offI)
+    void ShowSettingState(string pPrefNm, int btnN, int onI, int offI)
     {
         // Stored 0 means on and 1 means off, matching the toggles below. Each setting uses an
         // on/off texture pair in SettingProperty.
@@ -905,7 +905,7 @@ public class tmpSet : MonoBehaviour
     /// bubble is placed by column: index % 3 == 2 uses bubble 0, == 1 uses bubble 1, and == 0 uses
     /// bubble 0 mirrored on X so it points the other way.
     /// </summary>
-    void checkYourDeck(int Skin_n, byte Re, byte Ge, byte Be)
+    void ShowChallenge(int Skin_n, byte Re, byte Ge, byte Be)
     {
         
         string first_msg = ListOfMsgTOPrint[Skin_n-6];
@@ -1004,20 +1004,20 @@ public class tmpSet : MonoBehaviour
         {
             if (Skin_no > 5 && Skin_no < 12)
             {
-                checkYourDeck(Skin_no, 255, 184, 48);
+                ShowChallenge(Skin_no, 255, 184, 48);
              }
             else if (Skin_no > 11 && Skin_no < 18)
             {
-                checkYourDeck(Skin_no, 23, 11, 255);
+                ShowChallenge(Skin_no, 23, 11, 255);
 
             }
             else if (Skin_no > 17 && Skin_no < 27)
             {
-                checkYourDeck(Skin_no, 23, 182, 63);
+                ShowChallenge(Skin_no, 23, 182, 63);
              }
             else if (Skin_no > 26 && Skin_no < 30)
             {
-                checkYourDeck(Skin_no, 23, 11, 255);
+                ShowChallenge(Skin_no, 23, 11, 255);
 
             }
         }
@@ -1125,7 +1125,7 @@ public class tmpSet : MonoBehaviour
     /// SkinA state: 1 = newly unlocked and not yet announced, 2 = announced. Announcing marks it 2
     /// and queues the unlock alert; with several new skins, the last one is what the alert shows.
     /// </summary>
-    void CheckWhicUL()
+    void CheckWhichUnlocked()
     {
         for (int i = 6; i < ALLIcon.Length; i++)
             {
@@ -1350,7 +1350,7 @@ public class tmpSet : MonoBehaviour
         BgMSG_Challenge[1].gameObject.SetActive(false);
     }
     public Text obj1Nm, obj2Nm, obj3Nm;
-    int skinn, GOO;
+    int skinn, rankUpAlerts;
     #endregion
 }
 public class PlayerDetails
